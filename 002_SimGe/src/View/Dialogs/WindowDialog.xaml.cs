@@ -1,0 +1,32 @@
+using System.Windows;
+using SimGe.View.Helpers;
+
+namespace SimGe.View.Dialogs
+{
+  public partial class WindowDialog : Window
+  {
+    public WindowDialog()
+    {
+      this.InitializeComponent();
+      // The close hookup waits until the presenter gets its DataContext, the view model.
+      DialogPresenter.DataContextChanged += new DependencyPropertyChangedEventHandler(DialogPresenterDataContextChanged);
+    }
+
+    private void DialogPresenterDataContextChanged(object sender,
+      DependencyPropertyChangedEventArgs e)
+    {
+      IDialogResultVMHelper idvm = e.NewValue as IDialogResultVMHelper;
+      // Content that cannot request closing leaves the window open.
+      if (idvm == null) return;
+      idvm.RequestCloseDialog += new System.EventHandler<RequestCloseEventArgs>(DialogResultTrueEvent);
+    }
+
+    /// <summary>
+    /// Closes on every request; the arguments are not read.
+    /// </summary>
+    private void DialogResultTrueEvent(object sender, RequestCloseEventArgs e)
+    {
+      Close();
+    }
+  }
+}

@@ -1,0 +1,31 @@
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Navigation;
+
+namespace SimGe.View
+{
+	public partial class FamView : UserControl
+	{
+		public FamView()
+		{
+          this.InitializeComponent();
+          this.Loaded += new RoutedEventHandler(Window1_Loaded);
+		}
+
+    /// <summary>
+    /// A hyperlink outside a navigation host does not navigate by itself, so the shell opens the
+    /// URI instead.
+    /// </summary>
+    private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
+    {
+      Process.Start(e.Uri.AbsoluteUri);
+      // Handled stops further routing.
+      e.Handled = true;
+    }
+
+    private void Window1_Loaded(object sender, RoutedEventArgs e)
+    {
+    }
+  }
+}
