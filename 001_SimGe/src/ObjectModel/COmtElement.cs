@@ -9,7 +9,6 @@ namespace SimGe.ObjectModel
     using System.Windows.Input;
 	
 	using SimGe.Commands;
-	using SimGe.Shared;
 
 	using Properties;
 
