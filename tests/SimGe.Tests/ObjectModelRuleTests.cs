@@ -1,0 +1,55 @@
+using SimGe.ObjectModel;
+using SimGe.Properties;
+using Xunit;
+
+namespace SimGe.Tests
+{
+    public class ObjectModelRuleTests
+    {
+        [Fact]
+        public void ManagerSubtreeBecomesReadOnlyMomAndIsSeparated()
+        {
+            COmt om = ModelBuilder.CarModel();
+            COmtElement objectRoot = om.GetChildByName("HLAobjectRoot");
+            COmtOC manager = new COmtOC { Name = "HLAmanager" };
+            objectRoot.AppendChild(manager);
+            COmtOC federate = new COmtOC { Name = "HLAfederate" };
+            manager.AppendChild(federate);
+            federate.AppendChild(new COmtAttribute("HLAfederateHandle", OmtElementTypes.BuiltIn));
+
+            om.PostProcess();
+
+            Assert.Equal(OmtElementTypes.Mom, federate.ElementType);
+            Assert.True(federate.IsReadOnly);
+            Assert.Equal("/SimGe;component/Resources/OmtClassMim16.png", federate.Image);
+            Assert.Equal(OmtElementTypes.UserDefined, om.GetChildByName("Car").ElementType);
+
+            om.SeparateMom();
+
+            Assert.Null(om.GetChildByName("HLAmanager"));
+            Assert.NotNull(om.GetChildByName("Car"));
+        }
+
+        [Fact]
+        public void TimeAndTagEntriesAreNamedByTheirCategory()
+        {
+            COmtTimeRepresentation time = new COmtTimeRepresentation();
+            Assert.Equal("timeStamp", time.Name);
+            time.Category = OmtTimeCategory.lookahead;
+            Assert.Equal("lookahead", time.Name);
+
+            COmtTag tag = new COmtTag { Category = OmtTagsType.requestUpdateTag };
+            Assert.Equal("requestUpdateTag", tag.Name);
+        }
+
+        [Fact]
+        public void InteractionClassNeedsATransportation()
+        {
+            COmtIC ic = new COmtIC { Name = "Fire" };
+            Assert.Equal(Strings.ValidationError1, ic.Error);
+
+            ic.Transportation = new COmtTransportation { Name = "HLAreliable" };
+            Assert.Null(ic.Error);
+        }
+    }
+}
