@@ -3,6 +3,7 @@ using System.Linq;
 using SimGe.CodeGenerator;
 using SimGe.Fam;
 using SimGe.Project;
+using SimGe.ViewModel;
 using Xunit;
 
 namespace SimGe.Tests
@@ -35,6 +36,11 @@ namespace SimGe.Tests
             Assert.Contains("this.ClassPS = RACoN.RTILayer.PSKind.Publish;", fire);
             Assert.Contains("Power = new RACoN.RTILayer.CHlaInteractionParameter(\"Power\");", fire);
             Assert.Contains("federation.FederationExecutionName = \"City\";", manager.CodeFiles[0].SourceCode);
+
+            manager.DisplayName = federate.Name;
+            CCodeGroupVM group = new CCodeGroupVM(manager);
+            Assert.Equal("Tank", group.DisplayName);
+            Assert.Equal(manager.CodeFiles.Select(f => f.SourceCode), group.CodeFiles.Select(f => f.SourceCode));
         }
     }
 }

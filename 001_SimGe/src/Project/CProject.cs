@@ -303,6 +303,7 @@ namespace SimGe.Project
             // Selecting a FOM makes it the FOM of the federation execution. LoadFam later restores
             // this link by matching FomId.
             Fam.FedExec.Fom = (COmt)sender;
+            Fam.FedExec.FomId = Fam.FedExec.Fom.OmId;
         }
 
         /// <summary>

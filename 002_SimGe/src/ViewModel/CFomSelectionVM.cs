@@ -148,7 +148,7 @@ namespace SimGe.ViewModel
                         resFdd = _prj.ExportFdd(Fom, Path.GetDirectoryName(dlg.FileName) + "\\" + Path.GetFileNameWithoutExtension(dlg.FileName) + ".xml");
                         dlg.DefaultExt = ".fed";
                         // export fed file
-                        resFed = _prj.ExportFed(Fom, Path.GetDirectoryName(dlg.FileName) + "\\" + Path.GetFileNameWithoutExtension(dlg.FileName) + ".fed");
+                        _prj.ExportFed(Fom, Path.GetDirectoryName(dlg.FileName) + "\\" + Path.GetFileNameWithoutExtension(dlg.FileName) + ".fed");
                     }
                     else if(IsFddChecked) {
                         resFdd = _prj.ExportFdd(Fom, dlg.FileName);
@@ -156,7 +156,7 @@ namespace SimGe.ViewModel
                         var res = new WpfUIWindowDialogService().ShowDialog("Validation Results", vm);
                     }
                     else if(IsFedChecked) {
-                        resFed = _prj.ExportFed(Fom, dlg.FileName);
+                        _prj.ExportFed(Fom, dlg.FileName);
                     }
                 }
             }

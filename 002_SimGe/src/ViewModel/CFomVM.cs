@@ -15,7 +15,6 @@ namespace SimGe.ViewModel
     using SimGe.Commands;
     using SimGe.Events;
     using SimGe.Global;
-    using SimGe.Import;
     using SimGe.ObjectModel;
     using SimGe.Project;
     using SimGe.View;
@@ -1288,61 +1287,61 @@ namespace SimGe.ViewModel
             
             switch (element.NodeType)
             {
-                case OmtNodeTypes.FOM:
+                case OmtNodeTypes.IDENTIFICATION:
                     TableEditorTabIndex = (int) OMTTabs.FEDERATION_TAB;
                     break;
-                case OmtNodeTypes.OBJECT_CLASS:
+                case OmtNodeTypes.objectClass:
                     TableEditorTabIndex = (int) OMTTabs.OBJECT_CLASSES_TAB;
                     break;
-                case OmtNodeTypes.INTERACTION_CLASS:
+                case OmtNodeTypes.interactionClass:
                     TableEditorTabIndex = (int) OMTTabs.INTERACTION_CLASSES_TAB;
                     break;
-                case OmtNodeTypes.ATTRIBUTE:
+                case OmtNodeTypes.attribute:
                     TableEditorTabIndex = (int) OMTTabs.ATTRIBUTES_TAB;
                     break;
-                case OmtNodeTypes.PARAMETER:
+                case OmtNodeTypes.parameter:
                     TableEditorTabIndex = (int) OMTTabs.PARAMETERS_TAB;
                     break;
                 case OmtNodeTypes.DIMENSION:
                     TableEditorTabIndex = (int)OMTTabs.DIMENSIONS_TAB;
                     break;
-                case OmtNodeTypes.TIME_REPRESENTATION:
+                case OmtNodeTypes.TIMEREPRESENTATION:
                     TableEditorTabIndex = (int) OMTTabs.TIMES_TAB;
                     break;
-                case OmtNodeTypes.TAG:
+                case OmtNodeTypes.Tag:
                     TableEditorTabIndex = (int) OMTTabs.TAGS_TAB;
                     break;
-                case OmtNodeTypes.SYNCHRONIZATION:
+                case OmtNodeTypes.Sync:
                     TableEditorTabIndex = (int) OMTTabs.SYNCS_TAB;
                     break;
-                case OmtNodeTypes.TRANSPORTATION:
+                case OmtNodeTypes.Transportation:
                     TableEditorTabIndex = (int) OMTTabs.TRANS_TAB;
                     break;
-                case OmtNodeTypes.SWITCH:
+                case OmtNodeTypes.Switch:
                     TableEditorTabIndex = (int) OMTTabs.SWITCHES_TAB;
                     break;
-                case OmtNodeTypes.UPDATE_RATE:
+                case OmtNodeTypes.UpdateRate:
                     TableEditorTabIndex = (int) OMTTabs.UPDATES_TAB;
                     break;
                 // Only enumerated and fixed record types select the data types tab. Other data
                 // type node kinds leave the current tab unchanged.
-                case OmtNodeTypes.ENUMERATED_DATATYPE:
-                case OmtNodeTypes.FIXED_RECORD_DATATYPE:
+                case OmtNodeTypes.Enumerated:
+                case OmtNodeTypes.FixedRecord:
                     TableEditorTabIndex = (int) OMTTabs.DATA_TYPES_TAB;
                     break;
-                case OmtNodeTypes.NOTE:
+                case OmtNodeTypes.Note:
                     TableEditorTabIndex = (int) OMTTabs.NOTES_TAB;
                     break;
-                case OmtNodeTypes.SERVICE:
+                case OmtNodeTypes.Service:
                     TableEditorTabIndex = (int) OMTTabs.SERVICES_TAB;
                     break;
-                case OmtNodeTypes.SPACE:
+                case OmtNodeTypes.ROUTINGSPACE:
                     TableEditorTabIndex = (int) OMTTabs.SPACES_TAB;
                     break;
                 // Grouping nodes are matched by substring of their name, and the first match wins.
                 // For example, a name containing both "Dimensions" and "Spaces" opens the
                 // dimensions tab. A name with no match leaves the tab unchanged.
-                case OmtNodeTypes.GENERIC_NODE:
+                case OmtNodeTypes.METADATA:
                     if (element.Name.Contains("Objects"))
                         TableEditorTabIndex = (int) OMTTabs.OBJECT_CLASSES_TAB;
                     else if (element.Name.Contains("Interactions"))
@@ -1395,7 +1394,7 @@ namespace SimGe.ViewModel
                     // Every item must be a COmtElement; any other type throws
                     // InvalidCastException.
                     COmtElement elm = (COmtElement) newItem;
-                    if (elm.NodeType == OmtNodeTypes.SPACE)
+                    if (elm.NodeType == OmtNodeTypes.ROUTINGSPACE)
                         ((COmtElement) Fom.GetChildByName("Spaces")).AppendChild(elm);
                 }
             }
@@ -1608,23 +1607,23 @@ namespace SimGe.ViewModel
 
                     switch (elm.Kind)
                     {
-                        case DataTypeKind.SIMPLE:
+                        case DataTypeKind.Simple:
                             Fom.SimpleDataTypesNode.AppendChild(elm);
                             break;
 
-                        case DataTypeKind.ENUMERATED:
+                        case DataTypeKind.Enumerated:
                             Fom.EnumeratedDataTypesNode.AppendChild(elm);
                             break;
 
-                        case DataTypeKind.ARRAY:
+                        case DataTypeKind.Array:
                             Fom.ArrayDataTypesNode.AppendChild(elm);
                             break;
 
-                        case DataTypeKind.FIXED:
+                        case DataTypeKind.FixedRecord:
                             Fom.FixedRecordDataTypesNode.AppendChild(elm);
                             break;
 
-                        case DataTypeKind.VARIANT:
+                        case DataTypeKind.VariantRecord:
                             Fom.VariantRecordDataTypesNode.AppendChild(elm);
                             break;
                     }
@@ -1639,23 +1638,23 @@ namespace SimGe.ViewModel
 
                     switch (elm.Kind)
                     {
-                        case DataTypeKind.SIMPLE:
+                        case DataTypeKind.Simple:
                             Fom.SimpleDataTypesNode.RemoveChild(elm);
                             break;
 
-                        case DataTypeKind.ENUMERATED:
+                        case DataTypeKind.Enumerated:
                             Fom.EnumeratedDataTypesNode.RemoveChild(elm);
                             break;
 
-                        case DataTypeKind.ARRAY:
+                        case DataTypeKind.Array:
                             Fom.ArrayDataTypesNode.RemoveChild(elm);
                             break;
 
-                        case DataTypeKind.FIXED:
+                        case DataTypeKind.FixedRecord:
                             Fom.FixedRecordDataTypesNode.RemoveChild(elm);
                             break;
 
-                        case DataTypeKind.VARIANT:
+                        case DataTypeKind.VariantRecord:
                             Fom.VariantRecordDataTypesNode.RemoveChild(elm);
                             break;
                     }
@@ -1867,16 +1866,16 @@ namespace SimGe.ViewModel
         {
             switch(_element.NodeType)
             {
-                case OmtNodeTypes.OBJECT_CLASS:
+                case OmtNodeTypes.objectClass:
                     _ObjectClasses.Add((COmtOC) _element);
                     break;
-                case OmtNodeTypes.INTERACTION_CLASS:
+                case OmtNodeTypes.interactionClass:
                     _InteractionClasses.Add((COmtIC) _element);
                     break;
-                case OmtNodeTypes.ATTRIBUTE:
+                case OmtNodeTypes.attribute:
                     _Attributes.Add((COmtAttribute) _element);
                     break;
-                case OmtNodeTypes.PARAMETER:
+                case OmtNodeTypes.parameter:
                     _Parameters.Add((COmtParameter) _element);
                     break;
             }
@@ -1966,7 +1965,7 @@ namespace SimGe.ViewModel
 
                 // Attributes and interaction classes also keep notes per dimension, in addition to
                 // their ordinary notes.
-                if (elm.NodeType == OmtNodeTypes.ATTRIBUTE)
+                if (elm.NodeType == OmtNodeTypes.attribute)
                 {
                     foreach (KeyValuePair<COmtDimension, BindingList<COmtNote>> kvp in ((COmtAttribute) elm).NotesForDimensions)
                     {
@@ -1979,7 +1978,7 @@ namespace SimGe.ViewModel
                         }
                     }
                 }
-                else if (elm.NodeType == OmtNodeTypes.INTERACTION_CLASS)
+                else if (elm.NodeType == OmtNodeTypes.interactionClass)
                 {
                     foreach (KeyValuePair<COmtDimension, BindingList<COmtNote>> kvp in ((COmtIC) elm).NotesForDimensions)
                     {

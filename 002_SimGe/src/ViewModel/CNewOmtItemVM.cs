@@ -4,7 +4,6 @@ using System.Windows.Input;
 using SimGe.Commands;
 using SimGe.View.Helpers;
 using SimGe.ObjectModel;
-using SimGe.Model;
 
 namespace SimGe.ViewModel
 {
@@ -291,7 +290,7 @@ namespace SimGe.ViewModel
             SelectedDimension = null;
             switch (type)
             {
-                case OmtNodeTypes.ObjectClass:
+                case OmtNodeTypes.objectClass:
                     IsVisible_OC = true;
                     Oc = new COmtOC();
                     // A new object class or attribute is preselected under HLAobjectRoot, so a
@@ -301,7 +300,7 @@ namespace SimGe.ViewModel
                     // validation message on the entry blocks it.
                     this._CreateItem = new CRelayCommand(param => this.createNewOC(), param => String.IsNullOrEmpty(this.Oc.Error));
                     break;
-                case OmtNodeTypes.InteractionClass:
+                case OmtNodeTypes.interactionClass:
                     IsVisible_IC = true;
                     Ic = new COmtIC();
                     // A new interaction class or parameter is preselected under
@@ -312,7 +311,7 @@ namespace SimGe.ViewModel
                     // for every other kind it stays null.
                     this._AddDimension = new CRelayCommand(param => this.addDimension(), param => this.canAddDimension);
                     break;
-                case OmtNodeTypes.Attribute:
+                case OmtNodeTypes.attribute:
                     IsVisible_Attribute = true;
                     Attribute = new COmtAttribute();
                     Attribute.ProspectiveParent = FomVM.Fom.ObjectsNode.GetChildByName("HLAobjectRoot");
@@ -321,7 +320,7 @@ namespace SimGe.ViewModel
                     // being built.
                     this._AddDimension = new CRelayCommand(param => this.addAttributeDimension(), param => this.canAddAttributeDimension);
                     break;
-                case OmtNodeTypes.Parameter:
+                case OmtNodeTypes.parameter:
                     IsVisible_Parameter = true;
                     Parameter = new COmtParameter();
                     Parameter.ProspectiveParent = FomVM.Fom.InteractionsNode.GetChildByName("HLAinteractionRoot");
@@ -335,7 +334,7 @@ namespace SimGe.ViewModel
                     Transportation.ProspectiveParent = FomVM.Fom.TransportationNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewTransportation(), param => String.IsNullOrEmpty(this.Transportation.Error));
                     break;
-                case OmtNodeTypes.Dimension:
+                case OmtNodeTypes.DIMENSION:
                     IsVisible_Dimension = true;
                     Dimension = new COmtDimension();
                     Dimension.ProspectiveParent = FomVM.Fom.DimensionsNode;
@@ -359,37 +358,37 @@ namespace SimGe.ViewModel
                     Note.ProspectiveParent = FomVM.Fom.NotesNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewNote(), param => String.IsNullOrEmpty(this.Note.Error));
                     break;
-                case OmtNodeTypes.BasicDataRepresentation:
+                case OmtNodeTypes.basicDataRepresentation:
                     IsVisible_DataRep = true;
                     DataRep = new COmtBasicDataRepresentation();
                     DataRep.ProspectiveParent = FomVM.Fom.BasicDataRepresentationsNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewDataRep(), param => String.IsNullOrEmpty(this.DataRep.Error));
                     break;
-                case OmtNodeTypes.SimpleDataType:
+                case OmtNodeTypes.Simple:
                     IsVisible_Simple = true;
                     Simple = new COmtSimpleDataType();
                     Simple.ProspectiveParent = FomVM.Fom.SimpleDataTypesNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewSimple(), param => String.IsNullOrEmpty(this.Simple.Error));
                     break;
-                case OmtNodeTypes.EnumeratedDataType:
+                case OmtNodeTypes.Enumerated:
                     IsVisible_Enumerated = true;
                     Enumerated = new COmtEnumeratedDataType();
                     Enumerated.ProspectiveParent = FomVM.Fom.EnumeratedDataTypesNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewEnumerated(), param => String.IsNullOrEmpty(this.Enumerated.Error));
                     break;
-                case OmtNodeTypes.ArrayDataType:
+                case OmtNodeTypes.Array:
                     IsVisible_Array = true;
                     Array = new COmtArrayDataType();
                     Array.ProspectiveParent = FomVM.Fom.ArrayDataTypesNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewArray(), param => String.IsNullOrEmpty(this.Array.Error));
                     break;
-                case OmtNodeTypes.FixedRecordDataType:
+                case OmtNodeTypes.FixedRecord:
                     IsVisible_FixedArray = true;
                     FixedArray = new COmtFixedRecDataType();
                     FixedArray.ProspectiveParent = FomVM.Fom.FixedRecordDataTypesNode;
                     this._CreateItem = new CRelayCommand(param => this.createNewFixedArray(), param => String.IsNullOrEmpty(this.FixedArray.Error));
                     break;
-                case OmtNodeTypes.VariantRecordDataType:
+                case OmtNodeTypes.VariantRecord:
                     IsVisible_VariantArray = true;
                     VariantArray = new COmtVariantRecDataType();
                     VariantArray.ProspectiveParent = FomVM.Fom.VariantRecordDataTypesNode;

@@ -13,14 +13,11 @@ using Microsoft.Win32;
 
 using SimGe.Commands;
 using SimGe.Project;
-using SimGe.WorkspaceMVVC;
 using SimGe.Fam;
 using SimGe.Helpers;
 using SimGe.View.Helpers;
-using SimGe.ExplorerMVVC;
 using SimGe.Events;
 using SimGe.View;
-using SimGe.Code;
 namespace SimGe.ViewModel
 {
     public class CProjectManagerVM:CWorkspaceVM
