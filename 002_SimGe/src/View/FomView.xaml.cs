@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using System.Windows;
 using Microsoft.Win32;
 using System.ComponentModel;
-using SimGe.Model.FedProject;
 using System.IO;
 
 namespace SimGe.View

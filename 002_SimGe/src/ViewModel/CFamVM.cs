@@ -72,6 +72,15 @@ namespace SimGe.ViewModel
             }
         }
 
+        /// <summary>
+        /// The folder of the generated code: the source code folder, or the folder of the last
+        /// generation.
+        /// </summary>
+        public string FddPath
+        {
+            get { return _fam.FedExec.FddPath; }
+        }
+
         #endregion
 
         #region Federate applications
