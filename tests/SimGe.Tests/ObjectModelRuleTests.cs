@@ -31,6 +31,20 @@ namespace SimGe.Tests
         }
 
         [Fact]
+        public void ClassNamesFollowTheHla13PathFromTheRoot()
+        {
+            COmt om = ModelBuilder.CarModel();
+            COmtOC vehicle = new COmtOC { Name = "Vehicle" };
+            om.GetChildByName("HLAobjectRoot").AppendChild(vehicle);
+            COmtOC truck = new COmtOC { Name = "Truck" };
+            vehicle.AppendChild(truck);
+
+            Assert.Equal("ObjectRoot", ((COmtOC)om.GetChildByName("HLAobjectRoot")).FullyQualifiedNameHLA13);
+            Assert.Equal("ObjectRoot.Vehicle.Truck", truck.FullyQualifiedNameHLA13);
+            Assert.Equal("InteractionRoot.Fire", ((COmtIC)om.GetChildByName("Fire")).FullyQualifiedNameHLA13);
+        }
+
+        [Fact]
         public void TimeAndTagEntriesAreNamedByTheirCategory()
         {
             COmtTimeRepresentation time = new COmtTimeRepresentation();
