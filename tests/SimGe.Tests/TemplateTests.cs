@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Schema;
@@ -45,6 +46,29 @@ namespace SimGe.Tests
         {
             Assert.True(File.Exists(Path.Combine(templates, "MOM13.fed")));
             Assert.Empty(Validate(mim));
+
+            // The MOM part that PostProcess marks and SeparateMom removes.
+            XDocument doc = XDocument.Load(mim);
+            foreach (string root in new[] { "objects", "interactions" })
+            {
+                XElement manager = doc.Root.Element(ns + root).Elements().Single().Elements().Single(e => (string)e.Element(ns + "name") == "HLAmanager");
+                Assert.Contains(manager.Elements(), e => (string)e.Element(ns + "name") == "HLAfederate");
+            }
+            foreach (string record in new[] { "HLAinteractionSubscription", "HLAobjectClassBasedCount", "HLAinteractionCount", "HLAsynchPointFederate" })
+            {
+                Assert.Contains(doc.Descendants(ns + "fixedRecordData"), e => (string)e.Element(ns + "name") == record);
+            }
+        }
+
+        [Fact]
+        public void FomModuleInteractionRootNeedsOnlyItsName()
+        {
+            XDocument module = XDocument.Load(mim);
+            XElement root = module.Root.Element(ns + "interactions").Element(ns + "interactionClass");
+            root.Elements().Where(e => e.Name != ns + "name").Remove();
+            root.Add(new XElement(ns + "interactionClass",
+                new XElement(ns + "name", "Fire"), new XElement(ns + "transportation", "HLAreliable"), new XElement(ns + "order", "Receive")));
+            Assert.Empty(Validate(module));
         }
 
         [Fact]

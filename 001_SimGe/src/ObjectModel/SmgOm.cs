@@ -353,14 +353,14 @@ namespace SimGe.ObjectModel
         public void Save(string _fullFomFileName)
         {
             // While the MIM is integrated, each FOM is separated before the write, so only the
-            // separated form is persisted. IntegrateMim(fom, false) also sets IsMimIntegrated to
-            // false, so after the first FOM the loop condition fails and later FOMs are skipped.
-            foreach (COmt fom in Foms)
+            // separated form is persisted. The flag is cleared once every FOM is separated.
+            if (IsMimIntegrated)
             {
-                if (IsMimIntegrated)
+                foreach (COmt fom in Foms)
                 {
-                    IntegrateMim(fom, false);
+                    fom.SeparateMom();
                 }
+                IsMimIntegrated = false;
             }
 
             // Create a background worker thread that ReportsProgress,

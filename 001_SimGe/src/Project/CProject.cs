@@ -432,6 +432,7 @@ namespace SimGe.Project
                 foreach (COmt fom in _om.Foms)
                 {
                     fom.ProjectFomChangeRequested += this.OnProjectFomChangeRequested;
+                    fom.FomRemoveRequested += new EventHandler(fom_FomRemoveRequested);
                 }
                 // These must be attached to the new instance, because the constructor subscribed
                 // only the original object model.

@@ -1325,9 +1325,9 @@ namespace SimGe.ViewModel
                     break;
                 // Only enumerated and fixed record types select the data types tab. Other data
                 // type node kinds leave the current tab unchanged.
-                case OmtNodeTypes.Enumerated:
-                case OmtNodeTypes.FixedRecord:
-                    TableEditorTabIndex = (int) OMTTabs.DATA_TYPES_TAB;
+                case OmtNodeTypes.DataType:
+                    if (((COmtDataType) element).Kind == DataTypeKind.Enumerated || ((COmtDataType) element).Kind == DataTypeKind.FixedRecord)
+                        TableEditorTabIndex = (int) OMTTabs.DATA_TYPES_TAB;
                     break;
                 case OmtNodeTypes.Note:
                     TableEditorTabIndex = (int) OMTTabs.NOTES_TAB;
