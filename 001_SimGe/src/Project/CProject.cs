@@ -382,6 +382,8 @@ namespace SimGe.Project
             // The name and folder are set first because Save builds every file path from these
             // settings.
             Settings.ProjectHomeFolder = Path.GetDirectoryName(_projectFileFullName);
+            // Save writes the OM into the FOM folder, which a new home folder does not hold yet.
+            Directory.CreateDirectory(Settings.FomFolder);
 
             this.Save();
         }
@@ -534,6 +536,8 @@ namespace SimGe.Project
         /// </summary>
         public void CreateFam()
         {
+            // Set here, as the constructor's value predates the name and folder of a new project.
+            this.Fam.FedExec.FddPath = Settings.SourceCodeFolder;
             if (this.FamCreated != null)
                 this.FamCreated(this, null);
         }

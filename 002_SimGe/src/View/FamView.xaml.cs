@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,9 +20,17 @@ namespace SimGe.View
     /// </summary>
     private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
     {
-      Process.Start(e.Uri.AbsoluteUri);
-      // Handled stops further routing.
-      e.Handled = true;
+      try
+      {
+        Process.Start(e.Uri.AbsoluteUri);
+        // Handled stops further routing.
+        e.Handled = true;
+      }
+      catch (Exception ex)
+      {
+        // A launch failure, such as a folder that does not exist, is shown as a warning.
+        MessageBox.Show(ex.Message, "SimGe Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+      }
     }
 
     private void Window1_Loaded(object sender, RoutedEventArgs e)
