@@ -42,5 +42,17 @@ namespace SimGe.Tests
             Assert.Equal("Tank", group.DisplayName);
             Assert.Equal(manager.CodeFiles.Select(f => f.SourceCode), group.CodeFiles.Select(f => f.SourceCode));
         }
+
+        [Fact]
+        public void GenerateFailsWhenTheOutputFolderCannotBeCreated()
+        {
+            ProjectSettings settings = new ProjectSettings();
+            settings.CodeGenSettings.Path = Path.Combine(Path.GetTempFileName(), "Tank");
+            CCodeGeneratorManager manager = new CCodeGeneratorManager(settings);
+            CFederateApplication federate = new CFederateApplication { Name = "Tank", Som = ModelBuilder.CarModel() };
+
+            Assert.False(manager.Generate(new CFederation { FedExecName = "City" }, federate));
+            Assert.Empty(manager.CodeFiles);
+        }
     }
 }

@@ -65,5 +65,31 @@ namespace SimGe.Tests
             ic.Transportation = new COmtTransportation { Name = "HLAreliable" };
             Assert.Null(ic.Error);
         }
+
+        [Fact]
+        public void MovedClassLeavesItsOldParentAndCannotGoUnderItsOwnSubclass()
+        {
+            COmt om = ModelBuilder.CarModel();
+            COmtElement objectRoot = om.GetChildByName("HLAobjectRoot");
+            COmtOC vehicle = new COmtOC { Name = "Vehicle" };
+            objectRoot.AppendChild(vehicle);
+            COmtElement car = om.GetChildByName("Car");
+
+            car.ParentUI = vehicle;
+
+            Assert.Same(vehicle, car.Parent);
+            Assert.DoesNotContain(car, objectRoot.Children);
+            int selections = 0, relations = 0;
+            objectRoot.SelectedItemChanged += delegate { selections++; };
+            objectRoot.RelationChanged += delegate { relations++; };
+            car.IsSelected = true;
+            car.OnRelationChanged(car, System.EventArgs.Empty);
+            Assert.Equal(1, selections);
+            Assert.Equal(1, relations);
+
+            Assert.Throws<System.ArgumentException>(() => vehicle.ParentUI = car);
+            Assert.Same(objectRoot, vehicle.Parent);
+            Assert.DoesNotContain(vehicle, car.Children);
+        }
     }
 }

@@ -91,6 +91,8 @@ namespace SimGe.Tests
             Assert.Same(fdApp.Federate, Assert.Single(fam.FederateApplications));
             fdApp.Som = fom;
             Assert.Equal(7, fam.FederateApplications[0].SomId);
+            fdApp.Som = null;
+            Assert.Null(fam.FederateApplications[0].Som);
 
             fdApp.Close.Execute(null);
             Assert.Empty(famVM.FederateApplications);

@@ -26,7 +26,7 @@ namespace SimGe.CodeGenerator
         /// <returns>The generated C# source code</returns>
         public CCodeFile Generate(COmtElement _ParseTree)
         {
-            // Any failure is swallowed and reported only as a null result.
+            // Any failure reaches the caller, which reports it.
             try
             {
                 //Add a new source file
@@ -82,12 +82,12 @@ namespace SimGe.CodeGenerator
                 writer.CloseBracket();
 
                 // Saved before the text is copied into the returned file, so a save failure
-                // returns null.
+                // returns no file.
                 Save(file.FileName);
                 file.SourceCode = writer.ToString();
                 return file;
             }
-            catch (Exception) { return null; }
+            catch (Exception) { throw; }
         }
 
         /// <summary>

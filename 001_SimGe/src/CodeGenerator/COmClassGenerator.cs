@@ -68,7 +68,7 @@ namespace SimGe.CodeGenerator
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 

@@ -21,7 +21,7 @@ namespace SimGe.CodeGenerator
 
         /// <summary>
         /// Writes "C&lt;Name&gt;Space" to "&lt;Name&gt;Space.cs"; any exception, including one from
-        /// Save, yields null rather than propagating.
+        /// Save, reaches the caller.
         /// </summary>
         public CCodeFile Generate(COmtRoutingSpace node)
         {
@@ -43,8 +43,8 @@ namespace SimGe.CodeGenerator
                 writer.OpenBracket();
                 generateClass(node);
                 writer.CloseBracket();
-                // Saving happens before SourceCode is copied, so a failed write returns null even
-                // though the text was built.
+                // Saving happens before SourceCode is copied, so a failed write returns no file
+                // even though the text was built.
                 Save(file.FileName);
 
                 file.SourceCode = writer.ToString();
@@ -52,7 +52,7 @@ namespace SimGe.CodeGenerator
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 

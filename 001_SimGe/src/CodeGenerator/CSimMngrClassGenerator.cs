@@ -12,8 +12,8 @@ namespace SimGe.CodeGenerator
         }
 
         /// <summary>
-        /// File and class names come from settings; returns null on any failure while building or
-        /// saving.
+        /// File and class names come from settings; any failure while building or saving reaches
+        /// the caller.
         /// </summary>
         public CCodeFile Generate(CFederation fedStructure)
         {
@@ -64,7 +64,7 @@ namespace SimGe.CodeGenerator
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 

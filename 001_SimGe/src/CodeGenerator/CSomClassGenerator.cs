@@ -26,7 +26,7 @@ namespace SimGe.CodeGenerator
         /// <returns>The generated C# source code</returns>
         public CCodeFile Generate(COmtElement node)
         {
-            // Any failure while writing or saving is swallowed and reported only as a null result.
+            // Any failure while writing or saving reaches the caller, which reports it.
             try
             {
                 //Add a new source file
@@ -55,12 +55,12 @@ namespace SimGe.CodeGenerator
                 writer.CloseBracket();
 
                 // The file is saved before its text is copied into the returned object, so a save
-                // failure returns null with no source.
+                // failure returns no source.
                 Save(file.FileName);
                 file.SourceCode = writer.ToString();
                 return file;
             }
-            catch (Exception) { return null; }
+            catch (Exception) { throw; }
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace SimGe.CodeGenerator
             {
                 case OmtNodeTypes.objectClass:
                     // The cast assumes every objectClass node is a COmtOC; another node type would
-                    // throw and make Generate return null.
+                    // throw out of Generate.
                     COmtOC oc = (COmtOC)_element;
                     if((oc.Name != "HLAobjectRoot") && (oc.Name != "RTIprivate"))
                     {

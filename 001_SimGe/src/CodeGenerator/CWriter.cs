@@ -108,7 +108,7 @@ namespace SimGe.CodeGenerator
             Outdent();
             this.WriteLine("}");
         }
-        public string ToString()
+        public override string ToString()
         {
             return Writer.ToString();
         }

@@ -853,7 +853,7 @@ namespace SimGe.ObjectModel
             try
             {
                 // The schema file is expected next to the executing assembly. If it is missing a
-                // message is shown and validation continues with an empty schema set.
+                // message is shown and the document is reported as not validated.
                 schema.Add(null, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + SimGe.Properties.Strings.TemplateFile1516Fdd);
             }
             catch (FileNotFoundException exc)
@@ -863,6 +863,7 @@ namespace SimGe.ObjectModel
                 SimGeMessageBox.Show(System.Environment.NewLine + "The template file (" + Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)
                           + "\\" + SimGe.Properties.Strings.TemplateFile1516Fdd + ") is not found in the SimGe templates folder." +
                           System.Environment.NewLine + System.Environment.NewLine + exc.Message, MessageBoxImage.Error, "SimGe FDD Importer");
+                return "The FDD file is not validated, because the \"" + "IEEE1516-FDD-2010.xsd" + "\" schema is not found.";
             }
             
             XmlReaderSettings settings = new XmlReaderSettings();
@@ -1521,7 +1522,7 @@ namespace SimGe.ObjectModel
                 }
 
                 // Add to built-in tree if it is not a dublicate
-                if (!current.Contains("HLAprivilegeToDeleteObject"))
+                if (!current.Contains(attribNode.Name))
                 {
                     current.AppendChild(attribNode);
                 }

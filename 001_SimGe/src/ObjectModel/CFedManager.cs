@@ -28,7 +28,7 @@ namespace SimGe.ObjectModel
         private string OCPattern;
         private string ICPattern;
         private string objectsPattern = @"objects\b";
-        private string fedPattern = @"FED\b";
+        private string fedPattern = @"^FED\b";
         private string spacesPattern = @"spaces\b";
         private string spacePattern;
         private string dimensionPattern;

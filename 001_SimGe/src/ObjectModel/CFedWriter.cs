@@ -68,7 +68,7 @@ namespace SimGe.ObjectModel
             Outdent();
             this.WriteLine(")");
         }
-        public string ToString()
+        public override string ToString()
         {
             return Writer.ToString();
         }

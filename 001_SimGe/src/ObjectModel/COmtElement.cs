@@ -121,6 +121,9 @@ namespace SimGe.ObjectModel
 			get { return _Parent; }
             set { if (value != _Parent)
                 { 
+                    // The former parent no longer hears this node's selection.
+                    if (_Parent != null)
+                        this.SelectedItemChanged -= _Parent.OnSelectedItemChanged;
                     _Parent = value;
                     // Selection events bubble upward: this node's SelectedItemChanged calls the
                     // parent's handler, which raises the parent's own event with the original
@@ -146,9 +149,13 @@ namespace SimGe.ObjectModel
             get { return _Parent; }
             set { if (value != _Parent)
                 {
-                    // A node cannot become its own parent. A null value is ignored without error,
-                    // and assigning the current parent does nothing.
-                    if (value != this)
+                    // A node cannot become its own parent or the child of one of its descendants.
+                    // A null value is ignored without error, and assigning the current parent does
+                    // nothing.
+                    COmtElement ancestor = value;
+                    while (ancestor != null && ancestor != this)
+                        ancestor = ancestor.Parent;
+                    if (ancestor != this)
                     {
                         if (value != null)
                         {
@@ -163,6 +170,7 @@ namespace SimGe.ObjectModel
                                 if (_ParentUI != null)
                                 {
                                     _ParentUI.Children.Remove(this);
+                                    this.RelationChanged -= _ParentUI.OnRelationChanged;
                                 }
                                 _ParentUI = value;
                                 OnPropertyChanged("ParentUI"); 

@@ -101,14 +101,15 @@ namespace SimGe.ObjectModel
                         string pattern = first + "(" + following + ")*$";
                         Regex name_regex = new Regex(pattern);
                         // Rejects any name that starts with "HLA" in any letter case. It is
-                        // applied only to MOM elements.
+                        // applied only to user-defined elements.
                         Regex rti_regex = new Regex(@"^(?!((HLA)|(HLa)|(Hla)|(hla)|(hLA)|(hlA)|(hLa)|(HlA))).+");
                         // Rejects names starting with "NA" in any letter case, whatever the
                         // element type.
                         Regex service_regex = new Regex(@"^(?!((NA)|(na)|(Na)|(nA))).+");
                                   
                         // The checks run in order and only the first failure is reported: empty,
-                        // then identifier form, then reserved prefix for MOM, then the NA prefix.
+                        // then identifier form, then reserved prefix for user-defined elements, then
+                        // the NA prefix.
                         if (string.IsNullOrEmpty(Discriminant))                        
                         {
                             result = Strings.ValidationError1;
@@ -117,7 +118,7 @@ namespace SimGe.ObjectModel
                         {
                             result = Strings.ValidationError4;
                         }
-                        else if (ElementType == OmtElementTypes.Mom && !rti_regex.IsMatch(Discriminant))
+                        else if (ElementType == OmtElementTypes.UserDefined && !rti_regex.IsMatch(Discriminant))
                         {
                             result = Strings.ValidationError5;
                         }

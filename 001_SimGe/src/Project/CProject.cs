@@ -242,8 +242,6 @@ namespace SimGe.Project
                 foreach (COmt fom in e.NewItems)
                 {
                     fom.ProjectFomChangeRequested += this.OnProjectFomChangeRequested;
-                    // Only ProjectFomChangeRequested is detached on removal, so removed FOMs keep
-                    // their FomRemoveRequested subscription.
                     fom.FomRemoveRequested += new EventHandler(fom_FomRemoveRequested);
                 }
             }
@@ -252,6 +250,7 @@ namespace SimGe.Project
                 foreach (COmt fom in e.OldItems)
                 {
                     fom.ProjectFomChangeRequested -= this.OnProjectFomChangeRequested;
+                    fom.FomRemoveRequested -= new EventHandler(fom_FomRemoveRequested);
                 }
             }
         }
@@ -336,24 +335,23 @@ namespace SimGe.Project
                 // may not be finished when the project file below is written.
                 _om.Save(this.Settings.FomFolder + "\\" + this.FomFileName);
             }
-            // Persist the FAM
-            if (IsFamCreated)
-            {
-                // The FAM file name follows the federation execution name, not the project name.
-                FamFileName = Fam.FedExec.FedExecName + Strings.Extension_Fam;
-                CDataContractSerializer.FamToXml(this.Fam, Settings.ProjectHomeFolder + "\\" + FamFileName);
-            }
-
-            // since the ACC specific info of the project is not within a FOM, the remaining of the project information must go into the <Project-ProjectName>.acc file
-            string _accString = CSerializer.ObjectToXml<CProject>(this);
-
             // Presist the Project
             FileStream outFile = null;
             try
             {
+                // Persist the FAM
+                if (IsFamCreated)
+                {
+                    // The FAM file name follows the federation execution name, not the project name.
+                    FamFileName = Fam.FedExec.FedExecName + Strings.Extension_Fam;
+                    CDataContractSerializer.FamToXml(this.Fam, Settings.ProjectHomeFolder + "\\" + FamFileName);
+                }
+
+                // since the ACC specific info of the project is not within a FOM, the remaining of the project information must go into the <Project-ProjectName>.acc file
+                string _accString = CSerializer.ObjectToXml<CProject>(this);
                 // Both a missing and a read-only target are reported as
-                // UnauthorizedAccessException, which is swallowed here. Other IO errors still
-                // reach the caller.
+                // UnauthorizedAccessException, which is shown to the user here. Other IO errors
+                // still reach the caller.
                 outFile = new FileStream(_projectFileFullName, FileMode.Create, FileAccess.Write, FileShare.None);
                 // The file is written as UTF-16, so it must be read back with a reader that
                 // detects or expects that encoding.
@@ -364,10 +362,9 @@ namespace SimGe.Project
                     sw.Close();
                 }
             }
-            catch (UnauthorizedAccessException)
+            catch (UnauthorizedAccessException ex)
             {
-                //  Although the exception is handled here, a notification can be sent using
-                //  events
+                MessageBox.Show("The project could not be saved." + Environment.NewLine + ex.Message, "SimGe", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -574,7 +571,7 @@ namespace SimGe.Project
                         }
                     }
                 }
-                FamCreated += OnFamCreated;
+                IsFamCreated = true;
                 return true;
             }
             catch (FileNotFoundException)

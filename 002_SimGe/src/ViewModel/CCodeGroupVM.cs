@@ -17,8 +17,7 @@ namespace SimGe.ViewModel
 
         public CCodeGroupVM(CCodeGeneratorManager manager)
         {
-            // A generator that failed part way leaves no file for that part.
-            CodeFiles = new ObservableCollection<CCodeFileVM>(manager.CodeFiles.Where(f => f != null).Select(f => new CCodeFileVM(f)));
+            CodeFiles = new ObservableCollection<CCodeFileVM>(manager.CodeFiles.Select(f => new CCodeFileVM(f)));
             DisplayName = manager.DisplayName;
         }
     }

@@ -78,9 +78,8 @@ namespace SimGe.ViewModel
                 if (Federate.Som != value)
                 {
                     Federate.Som = value;
-                    // A null Som throws here after Federate.Som was already set, leaving SomId
-                    // stale.
-                    SomId = value.OmId;
+                    if (value != null)
+                        SomId = value.OmId;
                     OnPropertyChanged("Som");
                 }
             }

@@ -131,9 +131,9 @@ namespace SimGe.ViewModel
             dlg.DefaultExt = defext;
             // A relative FomFolder is resolved against the process's current working directory.
             dlg.InitialDirectory = Path.GetFullPath(this._prj.Settings.FomFolder);
-            // With AddExtension false the file name is kept as typed; the two-format branch sets
-            // both extensions itself.
-            dlg.AddExtension = false;
+            // A single format adds its extension to a name typed without one; the two-format
+            // branch sets both extensions itself.
+            dlg.AddExtension = !(IsFddChecked && IsFedChecked);
             dlg.FileName = Fom.Name;
             if(dlg.ShowDialog() == true)
             {

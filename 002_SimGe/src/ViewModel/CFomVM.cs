@@ -924,11 +924,16 @@ namespace SimGe.ViewModel
         }
 
         /// <summary>
-        /// The workspace is closed first, and the FOM is then removed from the Om.
+        /// The workspace is closed first, and the FOM is then removed from the Om. The handlers
+        /// the constructor attached are detached, so the closed view model hears no more events.
         /// </summary>
         private void close(object parameter)
         {
             base.Close.Execute(null);
+            Om.FomExported -= OnFomExported;
+            Om.MimSuppressed -= OnMimSuppressed;
+            Fom.SelectedItemChanged -= OnSelectedItemChanged;
+            Fom.RelationChanged -= OnSomChanged;
             Om.RemoveFom(Fom);
         }
         
@@ -1258,8 +1263,8 @@ namespace SimGe.ViewModel
 
             #endregion
 
-            // These subscriptions keep this view model reachable from Om and Fom for as long as
-            // they stay attached.
+            // These subscriptions keep this view model reachable from Om and Fom until close
+            // detaches them.
             Om.FomExported  += new EventHandler<FomExportedEventArgs>(OnFomExported);
             Om.MimSuppressed += new EventHandler<MimSuppressedEventArgs>(OnMimSuppressed);
             // Selecting an element in the model tree switches the table editor to the matching
@@ -1960,7 +1965,7 @@ namespace SimGe.ViewModel
                 {
                     for (int i = 0; i < kvp.Value.Count; i++)
                         if (kvp.Value[i] == node)
-                            kvp.Value.RemoveAt(i);
+                            kvp.Value.RemoveAt(i--);
                 }
 
                 // Attributes and interaction classes also keep notes per dimension, in addition to
@@ -1974,7 +1979,7 @@ namespace SimGe.ViewModel
                         {
                             for (int i = 0; i < kvp.Value.Count; i++)
                                 if (kvp.Value[i] == node)
-                                    kvp.Value.RemoveAt(i);
+                                    kvp.Value.RemoveAt(i--);
                         }
                     }
                 }
@@ -1986,7 +1991,7 @@ namespace SimGe.ViewModel
                         {
                             for (int i = 0; i < kvp.Value.Count; i++)
                                 if (kvp.Value[i] == node)
-                                    kvp.Value.RemoveAt(i);
+                                    kvp.Value.RemoveAt(i--);
                         }
                     }
                 }
@@ -1996,7 +2001,7 @@ namespace SimGe.ViewModel
             {
                 for (int i = 0; i < kvp.Value.Count; i++)
                     if (kvp.Value[i] == node)
-                        kvp.Value.RemoveAt(i);
+                        kvp.Value.RemoveAt(i--);
             }
 
             foreach (CStringEntry entry in Fom.ReleaseRestrictions)
@@ -2005,7 +2010,7 @@ namespace SimGe.ViewModel
                 {
                     for (int i = 0; i < entry.Notes.Count; i++)
                         if (entry.Notes[i] == node)
-                            entry.Notes.RemoveAt(i);
+                            entry.Notes.RemoveAt(i--);
                 }
             }
 
@@ -2015,7 +2020,7 @@ namespace SimGe.ViewModel
                 {
                     for (int i = 0; i < entry.Notes.Count; i++)
                         if (entry.Notes[i] == node)
-                            entry.Notes.RemoveAt(i);
+                            entry.Notes.RemoveAt(i--);
                 }
             }
 
@@ -2025,7 +2030,7 @@ namespace SimGe.ViewModel
                 {
                     for (int i = 0; i < kvp.Value.Count; i++)
                         if (kvp.Value[i] == node)
-                            kvp.Value.RemoveAt(i);
+                            kvp.Value.RemoveAt(i--);
                 }
             }
 
@@ -2035,7 +2040,7 @@ namespace SimGe.ViewModel
                 {
                     for (int i = 0; i < kvp.Value.Count; i++)
                         if (kvp.Value[i] == node)
-                            kvp.Value.RemoveAt(i);
+                            kvp.Value.RemoveAt(i--);
                 }
 
                 foreach (CPhone phone in poc.Phones)
@@ -2044,7 +2049,7 @@ namespace SimGe.ViewModel
                     {
                         for (int i = 0; i < phone.Notes.Count; i++)
                             if (phone.Notes[i] == node)
-                                phone.Notes.RemoveAt(i);
+                                phone.Notes.RemoveAt(i--);
                     }
                 }
 
@@ -2054,7 +2059,7 @@ namespace SimGe.ViewModel
                     {
                         for (int i = 0; i < email.Notes.Count; i++)
                             if (email.Notes[i] == node)
-                                email.Notes.RemoveAt(i);
+                                email.Notes.RemoveAt(i--);
                     }
                 }
             }
@@ -2065,7 +2070,7 @@ namespace SimGe.ViewModel
                 {
                     for (int i = 0; i < kvp.Value.Count; i++)
                         if (kvp.Value[i] == node)
-                            kvp.Value.RemoveAt(i);
+                            kvp.Value.RemoveAt(i--);
                 }
             }
 
@@ -2081,7 +2086,7 @@ namespace SimGe.ViewModel
                         {
                             for (int i = 0; i < kvp.Value.Count; i++)
                                 if (kvp.Value[i] == node)
-                                    kvp.Value.RemoveAt(i);
+                                    kvp.Value.RemoveAt(i--);
                         }
                     }
 
@@ -2091,7 +2096,7 @@ namespace SimGe.ViewModel
                         {
                             for (int i = 0; i < kvp.Value.Count; i++)
                                 if (kvp.Value[i] == node)
-                                    kvp.Value.RemoveAt(i);
+                                    kvp.Value.RemoveAt(i--);
                         }
                     }
                 }
@@ -2107,7 +2112,7 @@ namespace SimGe.ViewModel
                         {
                             for (int i = 0; i < kvp.Value.Count; i++)
                                 if (kvp.Value[i] == node)
-                                    kvp.Value.RemoveAt(i);
+                                    kvp.Value.RemoveAt(i--);
                         }
                     }
                 }
@@ -2123,7 +2128,7 @@ namespace SimGe.ViewModel
                         {
                             for (int i = 0; i < kvp.Value.Count; i++)
                                 if (kvp.Value[i] == node)
-                                    kvp.Value.RemoveAt(i);
+                                    kvp.Value.RemoveAt(i--);
                         }
                     }
                 }

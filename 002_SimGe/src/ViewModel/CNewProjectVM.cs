@@ -95,6 +95,7 @@ namespace SimGe.ViewModel
             {
                 ProjectRootFolder = dialog.SelectedPath;
             }
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -142,11 +143,12 @@ namespace SimGe.ViewModel
                     this._projectRepository.AddProject(this.Project);
 
                 }
-                catch (UnauthorizedAccessException ex)
+                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is ArgumentException || ex is IOException || ex is NotSupportedException)
                 {
-                    // Only access-denied errors are caught; any other exception leaves the method
-                    // before Close runs, so the screen stays open.
+                    // A name or folder that cannot be made is reported, and the screen stays open
+                    // with the user's input.
                     MessageBoxResult resultDir = System.Windows.MessageBox.Show(ex.Message, "SimGe Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    return;
                 }
 
             }

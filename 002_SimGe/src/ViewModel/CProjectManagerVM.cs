@@ -290,6 +290,7 @@ namespace SimGe.ViewModel
             settingsWS = null;
 
             OMEs.Clear();
+            CodeViewers.Clear();
             // Clearing the sample flag lets a project opened later be saved normally.
             IsDummyProject = false;
             
@@ -390,6 +391,8 @@ namespace SimGe.ViewModel
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Properties.Strings.SampleProjectPath + "\\Chat\\ObjectModel",
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Properties.Strings.SampleProjectPath + "\\Chat"
                 );
+            // A sample whose project file is missing is not opened.
+            if (_projectRepository.IsEmpty()) return;
 
             // The path removed is built from the settings of the sample just loaded, before the
             // home folder is changed below.
@@ -429,6 +432,8 @@ namespace SimGe.ViewModel
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Properties.Strings.SampleProjectPath + "\\stms\\ObjectModel",
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Properties.Strings.SampleProjectPath + "\\stms"
                 );
+            // A sample whose project file is missing is not opened.
+            if (_projectRepository.IsEmpty()) return;
 
             Options.Mru.RemoveFile(_project.Settings.ProjectHomeFolder + "\\" + _project.Settings.ProjectName + Properties.Strings.Extension_Project);
             _project.Settings.ProjectHomeFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Properties.Strings.SampleProjectPath + "\\stms";
@@ -687,9 +692,8 @@ namespace SimGe.ViewModel
 
             if (this._project.Fam.FederateApplications.Count > 0)
             {
-                // The stamp uses hh, the 12-hour clock, with no AM/PM marker. A morning run and an
-                // evening run at the same clock reading produce the same folder name.
-                string dateTimeStamp = string.Format("{0:yyyyMMddhhmmss}", DateTime.Now);
+                // The stamp uses HH, the 24-hour clock, so each run gets a folder of its own.
+                string dateTimeStamp = string.Format("{0:yyyyMMddHHmmss}", DateTime.Now);
                 foreach (CFederateApplication fed in _project.Fam.FederateApplications)
                 {
                     // The output path is set on the shared settings before each GenerateCode call,
@@ -707,6 +711,8 @@ namespace SimGe.ViewModel
                         Workspaces.Add(codeGenWs);
                         SetActiveWorkspace(codeGenWs);
                     }
+                    else
+                        MessageBox.Show("The code of " + fed.Name + " could not be generated in " + _project.Settings.CodeGenSettings.Path + ".", "SimGe Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
             }
             // The code explorer is always rebuilt over the fresh CodeViewers collection, even if

@@ -135,6 +135,7 @@ namespace SimGe.ViewModel
             {
                 Settings.SourceCodeFolder = dlg.SelectedPath;
             }
+            dlg.Dispose();
         }
 
         #endregion // Namespace, Browse

@@ -22,11 +22,11 @@ namespace SimGe.View.Dialogs
     }
 
     /// <summary>
-    /// Closes on every request; the arguments are not read.
+    /// Closes on every request with the result the view model gives, which ShowDialog returns.
     /// </summary>
     private void DialogResultTrueEvent(object sender, RequestCloseEventArgs e)
     {
-      Close();
+      DialogResult = e.DialogResult;
     }
   }
 }
