@@ -103,12 +103,12 @@ namespace SimGe.CodeGenerator
         private void generateRoutingSpaces(COmtElement root)
         {
             COmSpaceGenerator generator;
-            foreach(COmtElement ic in root.Children)
+            foreach(COmtElement child in root.Children)
             {
-                if (ic.NodeType == OmtNodeTypes.ROUTINGSPACE)
+                if (child.NodeType == OmtNodeTypes.ROUTINGSPACE)
                 {
                     generator = new COmSpaceGenerator(Settings);
-                    CodeFiles.Add(generator.Generate((COmtRoutingSpace)ic));
+                    CodeFiles.Add(generator.Generate((COmtRoutingSpace)child));
                 }
             }
         }

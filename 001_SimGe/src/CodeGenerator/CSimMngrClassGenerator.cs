@@ -78,8 +78,8 @@ namespace SimGe.CodeGenerator
             // FedExecName is embedded in a regular string literal unescaped, so a quote or
             // backslash in it breaks the generated code.
             writer.WriteLine(@"federation.FederationExecutionName = " + "\"" + fedStructure.FedExecName + "\";");
-            // Emits a verbatim path ".\\<Fom>.fed" relative to the working directory; with no FOM
-            // set, FddName is empty and the path becomes just ".\\".
+            // Emits the verbatim path @".\<Fom>.fed", relative to the working directory; with no FOM
+            // set, FddName is empty and the path becomes just @".\".
             writer.WriteLine(@"federation.FDD = @" + @"""" + @".\" + fedStructure.FddName + @"""" + ";");
 
             writer.Comment("Initialize the application-specific federate");

@@ -70,9 +70,9 @@ namespace SimGe.CodeGenerator
         private void generateClass(COmtElement node)
         {
             // The generated class derives from this fixed base type of the RACoN API.
-            string som = "RACoN.ObjectModel.CObjectModel";
+            string baseClass = "RACoN.ObjectModel.CObjectModel";
 
-            writer.WriteLine("public class " + settings.SomClassName + " : " + som);
+            writer.WriteLine("public class " + settings.SomClassName + " : " + baseClass);
             writer.OpenBracket();
 
             // Generate the public elements of the class
@@ -107,10 +107,7 @@ namespace SimGe.CodeGenerator
 
         private void generateDeclarations(COmtElement _element)
         {
-            OmtNodeTypes type;
-            type = _element.NodeType;
-
-            switch (type)
+            switch (_element.NodeType)
             {
                 case OmtNodeTypes.objectClass:
                     // The root and the private class are skipped, so no field is generated for
@@ -153,10 +150,7 @@ namespace SimGe.CodeGenerator
         /// </summary>
         private void generateDefinitions(COmtElement _element)
         {
-            OmtNodeTypes type;
-            type = _element.NodeType;
-
-            switch(type)
+            switch(_element.NodeType)
             {
                 case OmtNodeTypes.objectClass:
                     // The cast assumes every objectClass node is a COmtOC; another node type would

@@ -33,7 +33,7 @@ namespace SimGe.CodeGenerator
         /// <summary>
         /// Throws away the buffer and resets depth, so one writer can produce several files.
         /// </summary>
-        public void Initalize()
+        public void Initialize()
         {
             Writer.Dispose();            
             depth = 0;
@@ -52,17 +52,17 @@ namespace SimGe.CodeGenerator
         /// </summary>
         public void WriteLine() 
         {
-            printIntend();
+            printIndent();
             Writer.WriteLine(); 
         }
         public void WriteLine(string value)
         {
-            printIntend();
+            printIndent();
             Writer.WriteLine(value);
         }
         public void Comment(string value)
         {
-            printIntend();
+            printIndent();
             Writer.WriteLine("// " + value); 
         }
         /// <summary>
@@ -97,7 +97,7 @@ namespace SimGe.CodeGenerator
         public void OpenBracket() 
         {
             this.WriteLine("{");
-            Intend();
+            Indent();
         }
         /// <summary>
         /// Outdents first so "}" matches its "{". With IndentSize 4 and depth 2, the body gets 8
@@ -112,7 +112,7 @@ namespace SimGe.CodeGenerator
         {
             return Writer.ToString();
         }
-        public void printIntend()
+        public void printIndent()
         {
             for (int i = 0; i < Depth; i++)
             {
@@ -122,7 +122,7 @@ namespace SimGe.CodeGenerator
                 }
             }
         }
-        public void Intend()
+        public void Indent()
         {
             Depth++;
         }

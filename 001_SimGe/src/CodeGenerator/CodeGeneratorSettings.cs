@@ -49,8 +49,8 @@ namespace SimGe.CodeGenerator
 
         public string FederateClassName
         {
-            // The "C" prefix keeps the class name from starting with a digit only if the project
-            // name itself is a valid identifier tail.
+            // The "C" prefix keeps the class name from starting with a digit; the name is a valid
+            // identifier only if the project name itself is a valid identifier tail.
             get { return "C" + ProjectName; }
         }
 

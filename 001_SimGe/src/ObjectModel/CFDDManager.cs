@@ -746,11 +746,11 @@ namespace SimGe.ObjectModel
                                 createXElement("name", node.Name, node.Notes),
                                 ((COmtEnumeratedDataType)node).Representation != null ? createXElement("representation", ((COmtEnumeratedDataType)node).Representation.Name, node.Notes) : null,
                                 createXElement("semantics", node.Semantics, node.Notes),
-                                from kw in ((COmtEnumeratedDataType)node).Enumerations
+                                from enumerator in ((COmtEnumeratedDataType)node).Enumerations
                                 select new XElement(ns + "enumerator",
-                                    createNotesAttribute(kw.Notes, "enumerator"),
-                                    createXElement("name", kw.Name, kw.Notes),
-                                    from val in Regex.Split(kw.Value, ",") select createXElement("value", val, kw.NotesForValues.ContainsKey(val) ? kw.NotesForValues[val] : null)
+                                    createNotesAttribute(enumerator.Notes, "enumerator"),
+                                    createXElement("name", enumerator.Name, enumerator.Notes),
+                                    from val in Regex.Split(enumerator.Value, ",") select createXElement("value", val, enumerator.NotesForValues.ContainsKey(val) ? enumerator.NotesForValues[val] : null)
                                     )
                                 )
                          );
@@ -792,12 +792,12 @@ namespace SimGe.ObjectModel
                                 createXElement("name", node.Name, node.Notes),
                                 createXElement("encoding", ((COmtFixedRecDataType)node).Encoding, node.Notes),
                                 createXElement("semantics", node.Semantics, node.Notes),
-                                from kw in ((COmtFixedRecDataType)node).Fields
+                                from field in ((COmtFixedRecDataType)node).Fields
                                 select new XElement(ns + "field",
-                                    createNotesAttribute(kw.Notes, "field"),
-                                    createXElement("name", kw.Name, kw.Notes),
-                                    kw.DataType != null ? createXElement("dataType", kw.DataType.Name, kw.Notes) : null,
-                                    createXElement("semantics", kw.Semantics, kw.Notes)
+                                    createNotesAttribute(field.Notes, "field"),
+                                    createXElement("name", field.Name, field.Notes),
+                                    field.DataType != null ? createXElement("dataType", field.DataType.Name, field.Notes) : null,
+                                    createXElement("semantics", field.Semantics, field.Notes)
                                     )
                                 )
                         );
@@ -852,7 +852,7 @@ namespace SimGe.ObjectModel
 
             try
             {
-                // The schema file is expected next to the executing assembly. If it is missing a
+                // The schema file is expected under the executing assembly's folder. If it is missing a
                 // message is shown and the document is reported as not validated.
                 schema.Add(null, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + SimGe.Properties.Strings.TemplateFile1516Fdd);
             }
@@ -1178,13 +1178,13 @@ namespace SimGe.ObjectModel
                 // POCs
                 if (modelIdNode.Element(_namespace + "poc") != null)
                 {
-                    foreach (XElement kwNode in modelIdNode.Elements(_namespace + "poc"))
+                    foreach (XElement pocNode in modelIdNode.Elements(_namespace + "poc"))
                     {
                         COmtPoc newPoc = new COmtPoc();
-                        importNoteAttribute(newPoc.Notes, kwNode);
+                        importNoteAttribute(newPoc.Notes, pocNode);
 
                         // The POC type is optional, and its notes are recorded under "pocType".
-                        XElement pocType = kwNode.Element(_namespace + "pocType");
+                        XElement pocType = pocNode.Element(_namespace + "pocType");
                         if (pocType != null)
                         {
                             newPoc.Type = pocType.Value;
@@ -1192,23 +1192,23 @@ namespace SimGe.ObjectModel
 
                         }
 
-                        if (kwNode.Element(_namespace + "pocName") != null)
+                        if (pocNode.Element(_namespace + "pocName") != null)
                         {
-                            newPoc.Name = (string)kwNode.Element(_namespace + "pocName");
-                            importNoteAttribute(newPoc.Notes, kwNode.Element(_namespace + "pocName"));
+                            newPoc.Name = (string)pocNode.Element(_namespace + "pocName");
+                            importNoteAttribute(newPoc.Notes, pocNode.Element(_namespace + "pocName"));
                         }
 
-                        if (kwNode.Element(_namespace + "pocOrg") != null)
+                        if (pocNode.Element(_namespace + "pocOrg") != null)
                         {
-                            newPoc.Organization = (string)kwNode.Element(_namespace + "pocOrg");
-                            importNoteAttribute(newPoc.Notes, kwNode.Element(_namespace + "pocOrg"));
+                            newPoc.Organization = (string)pocNode.Element(_namespace + "pocOrg");
+                            importNoteAttribute(newPoc.Notes, pocNode.Element(_namespace + "pocOrg"));
                         }
 
                         // The existence check lets the loop run only when at least one telephone
                         // element exists.
-                        if (kwNode.Element(_namespace + "pocTelephone") != null)
+                        if (pocNode.Element(_namespace + "pocTelephone") != null)
                         {
-                            IEnumerable<XElement> phoneNodes = kwNode.Elements(_namespace + "pocTelephone");
+                            IEnumerable<XElement> phoneNodes = pocNode.Elements(_namespace + "pocTelephone");
                             foreach (XElement phoneNode in phoneNodes)
                             {
                                 // Every pocTelephone element is kept as its own entry, with its
@@ -1217,9 +1217,9 @@ namespace SimGe.ObjectModel
                             }
                         }
 
-                        if (kwNode.Element(_namespace + "pocEmail") != null)
+                        if (pocNode.Element(_namespace + "pocEmail") != null)
                         {
-                            IEnumerable<XElement> emailNodes = kwNode.Elements(_namespace + "pocEmail");
+                            IEnumerable<XElement> emailNodes = pocNode.Elements(_namespace + "pocEmail");
                             foreach (XElement emailNode in emailNodes)
                             {
                                 // Each pocEmail element becomes its own entry with its own notes.
@@ -1235,14 +1235,14 @@ namespace SimGe.ObjectModel
                 // References
                 if (modelIdNode.Element(_namespace + "reference") != null)
                 {
-                    foreach (XElement kwNode in modelIdNode.Elements(_namespace + "reference"))
+                    foreach (XElement refNode in modelIdNode.Elements(_namespace + "reference"))
                     {
-                        CReference kwNew = new CReference((string)kwNode.Element(_namespace + "type"), (string)kwNode.Element(_namespace + "identification"));
+                        CReference newRef = new CReference((string)refNode.Element(_namespace + "type"), (string)refNode.Element(_namespace + "identification"));
                         // A reference's own notes and its children's notes share one dictionary
                         // keyed by local name.
-                        importNoteAttributes(kwNew.Notes, kwNode);
+                        importNoteAttributes(newRef.Notes, refNode);
 
-                        OmParseTree.References.Add(kwNew);
+                        OmParseTree.References.Add(newRef);
                     }
                 }
 
@@ -1308,16 +1308,16 @@ namespace SimGe.ObjectModel
                 foreach (XElement servNode in servNodes)
                 {
                     string name = servNode.Name.ToString();
-                    string temp = name.Substring(name.IndexOf("}") + 1);
+                    string serviceName = name.Substring(name.IndexOf("}") + 1);
 
                     // A service already present in ServicesNode is updated in place. A name the
                     // model does not know yet is added as a new service, so nothing in the file is
                     // dropped.
-                    if (OmParseTree.ServicesNode.Contains(temp))
+                    if (OmParseTree.ServicesNode.Contains(serviceName))
                     {
                         foreach (COmtService node in OmParseTree.ServicesNode.Children)
                         {
-                            if (node.Name == temp)
+                            if (node.Name == serviceName)
                             {
                                 // An existing service's notes dictionary may already hold the key,
                                 // in which case Add throws.
@@ -1346,7 +1346,7 @@ namespace SimGe.ObjectModel
                     {
                         COmtService nodeNew = new COmtService();
 
-                        nodeNew.Name = temp;
+                        nodeNew.Name = serviceName;
                         // A new service starts with an empty notes dictionary.
                         importNoteAttributes(nodeNew.Notes, servNode);
 
@@ -1692,16 +1692,16 @@ namespace SimGe.ObjectModel
                 IEnumerable<XElement> dits = dimensionNode.Elements(_namespace + "dimension");
                 foreach (XElement dit in dits)
                 {
-                    COmtDimension dimensiondit = new COmtDimension();
+                    COmtDimension dimNode = new COmtDimension();
                     // Dimension notes are keyed by local name.
-                    importNoteAttributes(dimensiondit.Notes, dit);
-                    dimensiondit.NodeType = OmtNodeTypes.DIMENSION;
+                    importNoteAttributes(dimNode.Notes, dit);
+                    dimNode.NodeType = OmtNodeTypes.DIMENSION;
 
-                    dimensiondit.Name = (string)dit.Element(_namespace + "name");
+                    dimNode.Name = (string)dit.Element(_namespace + "name");
                     // These two dimension names are marked as MOM content.
-                    if (dimensiondit.Name == "HLAfederate" || dimensiondit.Name == "HLAserviceGroup")
+                    if (dimNode.Name == "HLAfederate" || dimNode.Name == "HLAserviceGroup")
                     {
-                        dimensiondit.ElementType = OmtElementTypes.Mom;
+                        dimNode.ElementType = OmtElementTypes.Mom;
                     }
                     XElement dimDataType = dit.Element(_namespace + "dataType");
                     if (dimDataType != null)
@@ -1711,16 +1711,16 @@ namespace SimGe.ObjectModel
                         // reported as not found.
                         if (OmParseTree.SimpleDataTypesNode.Contains((string)dit.Element(_namespace + "dataType")))
                         {
-                            dimensiondit.DataType = (COmtDataType)OmParseTree.SimpleDataTypesNode.GetChildByName((string)dit.Element(_namespace + "dataType"));
+                            dimNode.DataType = (COmtDataType)OmParseTree.SimpleDataTypesNode.GetChildByName((string)dit.Element(_namespace + "dataType"));
                         }
                         else if (OmParseTree.EnumeratedDataTypesNode.Contains((string)dit.Element(_namespace + "dataType")))
                         {
-                            dimensiondit.DataType = (COmtDataType)OmParseTree.EnumeratedDataTypesNode.GetChildByName((string)dit.Element(_namespace + "dataType"));
+                            dimNode.DataType = (COmtDataType)OmParseTree.EnumeratedDataTypesNode.GetChildByName((string)dit.Element(_namespace + "dataType"));
                         }
                         else
                         {
                             SimGeMessageBox.Show(System.Environment.NewLine + "The data type (" + (string)dit.Element(_namespace + "dataType") + ") is not found for dimension ("
-                                + dimensiondit.Name + ")." , MessageBoxImage.Exclamation, "SimGe FDD Importer");
+                                + dimNode.Name + ")." , MessageBoxImage.Exclamation, "SimGe FDD Importer");
                         }
                     }
 
@@ -1728,21 +1728,21 @@ namespace SimGe.ObjectModel
                     // non-numeric upperBound makes UInt32.Parse throw FormatException.
                     if ((string)dit.Element(_namespace + "upperBound") != null)
                     {
-                        dimensiondit.UpperBound = UInt32.Parse(dit.Element(_namespace + "upperBound").Value);
+                        dimNode.UpperBound = UInt32.Parse(dit.Element(_namespace + "upperBound").Value);
                     }
 
                     if ((string)dit.Element(_namespace + "normalization") != null)
                     {
-                        dimensiondit.NormalizationFunction = (string)dit.Element(_namespace + "normalization");
+                        dimNode.NormalizationFunction = (string)dit.Element(_namespace + "normalization");
                     }
 
                     if ((string)dit.Element(_namespace + "value") != null)
                     {
-                        dimensiondit.Value = (string)dit.Element(_namespace + "value");
+                        dimNode.Value = (string)dit.Element(_namespace + "value");
                     }
 
                     // Each dimension is appended as read, with no merge against existing ones.
-                    OmParseTree.DimensionsNode.AppendChild(dimensiondit);
+                    OmParseTree.DimensionsNode.AppendChild(dimNode);
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace SimGe.ObjectModel
         private COmtElement CurrentNode;
         private string Comments;
         private string FederationPattern;
-        private string fedVersion;
+        private string fedVersionPattern;
         private string Whitespace;
         private string Start;
         private string Close;
@@ -52,7 +52,7 @@ namespace SimGe.ObjectModel
             FederationPattern = @"(?<federation>Federation\s+" + NamePattern + "$)";
             // The version group accepts any characters between word boundaries, so a value such as
             // "v1_3" is kept whole.
-            fedVersion = @"(?<fedVer>FEDversion\s+" + @"(?<version>\b(\w|\W)+\b)$)";
+            fedVersionPattern = @"(?<fedVer>FEDversion\s+" + @"(?<version>\b(\w|\W)+\b)$)";
             spacePattern = @"(?<space>space\s+" + NamePattern + "$)";
             dimensionPattern = @"(?<dimension>dimension\s+" + NamePattern + "$)";
             TransportationPattern = @"(?<transportation>(reliable|best_effort))";
@@ -100,7 +100,7 @@ namespace SimGe.ObjectModel
         /// <summary>
         /// The bundled MOM template is imported and its top-level classes are grafted onto the
         /// given tree before writing. If the template is missing, a message is shown and export
-        /// continues with an empty template.
+        /// continues with a template that holds only the MIM.
         /// </summary>
         public string Export(COmt tree)
         {
@@ -131,39 +131,39 @@ namespace SimGe.ObjectModel
                 // The template's RTIprivate is only inserted when the tree does not already hold
                 // one, so an existing private class with its own attributes is kept. Object
                 // RTIprivate goes at index 1 and interaction RTIprivate at index 0.
-                COmtOC subm = (COmtOC)tree.GetChildByName("HLAobjectRoot");
+                COmtOC objectRoot = (COmtOC)tree.GetChildByName("HLAobjectRoot");
                 if (child.Name == "RTIprivate")                
                 {
                     //private class may not exist if fom-specific attributes are to be added
-                    if (!subm.Contains(child.Name))
+                    if (!objectRoot.Contains(child.Name))
                     {                        
                         // Parent is set by hand because Children.Insert does not go through
                         // AppendChild.
-                        child.Parent = subm;                        
-                        subm.Children.Insert(1, child);
+                        child.Parent = objectRoot;                        
+                        objectRoot.Children.Insert(1, child);
                     }
                 }
                 else
                 {
-                    subm.AppendChild(child);
+                    objectRoot.AppendChild(child);
                 }                    
             }
             
             foreach( COmtElement newIc in template.GetChildByName("HLAinteractionRoot").Children)
             {
-                COmtIC subm = (COmtIC)tree.GetChildByName("HLAinteractionRoot");
+                COmtIC interactionRoot = (COmtIC)tree.GetChildByName("HLAinteractionRoot");
                 if (newIc.Name == "RTIprivate")                
                 {
-                    if (!subm.Contains(newIc.Name))
+                    if (!interactionRoot.Contains(newIc.Name))
                     {
-                        newIc.Parent = subm;                        
-                        subm.Children.Insert(0, newIc);
+                        newIc.Parent = interactionRoot;                        
+                        interactionRoot.Children.Insert(0, newIc);
                     }
                 }
                 else
                 {
                     // add new IC
-                    subm.AppendChild(newIc);
+                    interactionRoot.AppendChild(newIc);
                 }                    
             }
             
@@ -200,7 +200,7 @@ namespace SimGe.ObjectModel
             // HLAmanager subtrees are skipped, so management classes are never written out.
             if (_node == null || _node.Name == "HLAmanager")
                 return;
-            string tempstr = "";
+            string transport = "";
             //temporary variables
             string name;
 
@@ -223,14 +223,14 @@ namespace SimGe.ObjectModel
                     // InteractionRoot, which mirrors the renames in buildParseTree.
                     name = _node.Name == "HLAprivilegeToDeleteObject" ? "privilegeToDelete" : _node.Name;
 
-                    // If the transportation is neither best effort nor reliable, tempstr stays
+                    // If the transportation is neither best effort nor reliable, transport stays
                     // empty and the line gets a doubled space.
                     if (((COmtAttribute)_node).Transportation.Name == OmtTransportationType.HLAbestEffort.ToString())
-                        tempstr = "best_effort";
+                        transport = "best_effort";
                     else if (((COmtAttribute)_node).Transportation.Name == OmtTransportationType.HLAreliable.ToString())
-                        tempstr = "reliable";
+                        transport = "reliable";
 
-                    writer.OpenBracket("attribute " + name + " " + tempstr + " "
+                    writer.OpenBracket("attribute " + name + " " + transport + " "
                         + ((COmtAttribute)_node).Order.ToString().ToLower() + " "
                         + (((COmtAttribute)_node).RoutingSpace == null ? "" : ((COmtAttribute)_node).RoutingSpace.Name));
                     
@@ -239,11 +239,11 @@ namespace SimGe.ObjectModel
                 case OmtNodeTypes.interactionClass:
                     string icname = _node.Name == "HLAinteractionRoot" ? "InteractionRoot" : _node.Name;
                     if (((COmtIC)_node).Transportation.Name == OmtTransportationType.HLAbestEffort.ToString())
-                        tempstr = "best_effort";
+                        transport = "best_effort";
                     else if (((COmtIC)_node).Transportation.Name == OmtTransportationType.HLAreliable.ToString())
-                        tempstr = "reliable";
+                        transport = "reliable";
 
-                    writer.OpenBracket("class " + icname + " " + tempstr + " "
+                    writer.OpenBracket("class " + icname + " " + transport + " "
                            + ((COmtIC)_node).Order.ToString().ToLower() + " "
                            + (((COmtIC)_node).RoutingSpace == null ? "" : ((COmtIC)_node).RoutingSpace.Name));
                     
@@ -291,15 +291,15 @@ namespace SimGe.ObjectModel
         ///  This method removes any comments in file, adds a new line
         ///  after each open or close bracket
         /// </summary>
-        /// <param name="_result">Content of FED file</param>
+        /// <param name="_fedText">Content of FED file</param>
         /// <returns></returns>
-        private string preProcessFedFile(string _result)
+        private string preProcessFedFile(string _fedText)
         {
             //Replace comments with nothing           
             Regex commentsRegex = new Regex(Comments, RegexOptions.IgnoreCase);
             // Comment removal must come first; otherwise brackets inside comments would be split
             // onto lines of their own.
-            string prepString= commentsRegex.Replace(_result, "");
+            string prepString= commentsRegex.Replace(_fedText, "");
 
             //Adding new line after each close and open bracket
             Regex openRegex = new Regex(Start);
@@ -326,14 +326,14 @@ namespace SimGe.ObjectModel
             Regex commentsRegex = new Regex(Comments, RegexOptions.IgnoreCase);
             Regex whitespaceRegex = new Regex(Whitespace);
             Regex attribRegex = new Regex(AttributePattern, RegexOptions.IgnoreCase);
-            Regex objectClassRegex = new Regex(objectsPattern, RegexOptions.IgnoreCase);
+            Regex objectsRegex = new Regex(objectsPattern, RegexOptions.IgnoreCase);
             Regex fedRegex = new Regex(fedPattern, RegexOptions.IgnoreCase);
             Regex federationRegex = new Regex(FederationPattern, RegexOptions.IgnoreCase);
-            Regex fedVersionRegex = new Regex(fedVersion, RegexOptions.IgnoreCase);
+            Regex fedVersionRegex = new Regex(fedVersionPattern, RegexOptions.IgnoreCase);
             Regex spacesRegex = new Regex(spacesPattern, RegexOptions.IgnoreCase);
             Regex spaceRegex = new Regex(spacePattern, RegexOptions.IgnoreCase);
             Regex dimRegex = new Regex(dimensionPattern, RegexOptions.IgnoreCase);
-            Regex ICClassRegex = new Regex("interactions\\b", RegexOptions.IgnoreCase);
+            Regex interactionsRegex = new Regex("interactions\\b", RegexOptions.IgnoreCase);
             Regex ICRegex = new Regex(ICPattern, RegexOptions.IgnoreCase);
             Regex paramRegex = new Regex("(?<parameter>parameter\\s+" + NamePattern + "$)", RegexOptions.IgnoreCase);
 
@@ -452,10 +452,10 @@ namespace SimGe.ObjectModel
 
                     else if (paramRegex.IsMatch(line))
                     {
-                        COmtParameter ic = new COmtParameter();
+                        COmtParameter parameter = new COmtParameter();
                         Match _m = paramRegex.Match(line);
-                        ic.Name = _m.Groups["name"].Value;
-                        CurrentNode.AppendChild(ic);
+                        parameter.Name = _m.Groups["name"].Value;
+                        CurrentNode.AppendChild(parameter);
                         CurrentNode = CurrentNode.GetLastChild();
                     }
 
@@ -471,14 +471,14 @@ namespace SimGe.ObjectModel
 
                     else if (dimRegex.IsMatch(line))
                     {
-                        COmtDimension ns = new COmtDimension();
-                        ns.NodeType = OmtNodeTypes.DIMENSION;
+                        COmtDimension dimension = new COmtDimension();
+                        dimension.NodeType = OmtNodeTypes.DIMENSION;
                         Match _m = dimRegex.Match(line);
-                        ns.Name = _m.Groups["name"].Value;
+                        dimension.Name = _m.Groups["name"].Value;
                         // A dimension is recorded both in the global dimensions list and under its
                         // space.
-                        OmParseTree.DimensionsNode.Children.Add(ns);
-                        CurrentNode.AppendChild(ns);
+                        OmParseTree.DimensionsNode.Children.Add(dimension);
+                        CurrentNode.AppendChild(dimension);
                         CurrentNode = CurrentNode.GetLastChild();
                     }
 
@@ -496,8 +496,7 @@ namespace SimGe.ObjectModel
                     else if (fedVersionRegex.IsMatch(line))
                     {
                         Match _m = fedVersionRegex.Match(line);
-                        COmt _tree = OmParseTree;
-                        _tree.Version = _m.Groups["version"].Value;
+                        OmParseTree.Version = _m.Groups["version"].Value;
                     }
 
                     else if (fedCloseRegex.IsMatch(line))
@@ -508,12 +507,12 @@ namespace SimGe.ObjectModel
                             CurrentNode = CurrentNode.Parent;
                     }
 
-                    else if (objectClassRegex.IsMatch(line))
+                    else if (objectsRegex.IsMatch(line))
                     {
                         CurrentNode = OmParseTree.ObjectsNode;
                     }
 
-                    else if (ICClassRegex.IsMatch(line))
+                    else if (interactionsRegex.IsMatch(line))
                     {
                         CurrentNode = OmParseTree.InteractionsNode;
                     }

@@ -36,18 +36,18 @@ namespace SimGe.ObjectModel
         }
         public void Write(string value)
         {
-            printIntend();
+            printIndent();
             Writer.Write(value);
         }
         public void WriteLine() { Writer.WriteLine(); }
         public void WriteLine(string value)
         {
-            printIntend();
+            printIndent();
             Writer.WriteLine(value);
         }
         public void Comment(string value)
         {
-            printIntend();
+            printIndent();
             // Prefixed with ";;" and indented to the current depth.
             Writer.WriteLine(";; " + value);
         }
@@ -58,7 +58,7 @@ namespace SimGe.ObjectModel
         public void OpenBracket(string _value) 
         {
             this.WriteLine("(" + _value);
-            Intend();
+            Indent();
         }
         /// <summary>
         /// Outdents before writing so ")" lines up with its opening bracket.
@@ -72,7 +72,7 @@ namespace SimGe.ObjectModel
         {
             return Writer.ToString();
         }
-        public void printIntend()
+        public void printIndent()
         {
             for (int i = 0; i < Depth; i++)
             {
@@ -82,7 +82,7 @@ namespace SimGe.ObjectModel
                 }
             }
         }
-        public void Intend()
+        public void Indent()
         {
             Depth++;
         }

@@ -706,8 +706,8 @@ namespace SimGe.ObjectModel
                 arrayDataType.Image = "/SimGe;component/Resources/OmtChildMim16.png";
             }
 
-            // Fixed records that are not listed keep their current element type instead of being
-            // set to built-in, unlike the other kinds.
+            // Only the listed fixed records are marked MOM; the others keep their current element
+            // type, unlike the other kinds, where unlisted types are marked MOM.
             foreach (COmtFixedRecDataType fixedRecordDataType in FixedRecordDataTypesNode.Children)
             {
                 if (fixedRecordDataType.Name == "HLAinteractionSubscription" ||

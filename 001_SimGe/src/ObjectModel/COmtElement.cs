@@ -164,8 +164,7 @@ namespace SimGe.ObjectModel
                             _ParentUI = _Parent;
                             // Append to the new parent first and detach from the old one only on
                             // success, so a name clash leaves the node where it was.
-                            bool flag = value.AppendChild(this);
-                            if (flag == true)
+                            if (value.AppendChild(this))
                             {
                                 if (_ParentUI != null)
                                 {
@@ -653,8 +652,8 @@ namespace SimGe.ObjectModel
             get 
             {
                 StringBuilder builder = new StringBuilder();
-                // The indexer reports only on Name, so this holds the Name error or null when
-                // there is none.
+                // Every property is run through the indexer; the base indexer reports only on
+                // Name, and overrides add their own properties. Null when there is no error.
                 var props = TypeDescriptor.GetProperties(this);
                 foreach (System.ComponentModel.PropertyDescriptor prop in props)
                 {

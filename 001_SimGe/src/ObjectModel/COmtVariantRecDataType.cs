@@ -105,7 +105,7 @@ namespace SimGe.ObjectModel
                         Regex rti_regex = new Regex(@"^(?!((HLA)|(HLa)|(Hla)|(hla)|(hLA)|(hlA)|(hLa)|(HlA))).+");
                         // Rejects names starting with "NA" in any letter case, whatever the
                         // element type.
-                        Regex service_regex = new Regex(@"^(?!((NA)|(na)|(Na)|(nA))).+");
+                        Regex na_regex = new Regex(@"^(?!((NA)|(na)|(Na)|(nA))).+");
                                   
                         // The checks run in order and only the first failure is reported: empty,
                         // then identifier form, then reserved prefix for user-defined elements, then
@@ -122,7 +122,7 @@ namespace SimGe.ObjectModel
                         {
                             result = Strings.ValidationError5;
                         }
-                        else if (!service_regex.IsMatch(Discriminant))
+                        else if (!na_regex.IsMatch(Discriminant))
                         {
                             result = Strings.ValidationError6;
                         }

@@ -310,8 +310,8 @@ namespace SimGe.ObjectModel
             // The second argument turns on validation during the import. The FOM is still added to
             // the collection, and the caller learns of problems only through the returned error
             // text.
-            COmt newFed = FddImporter.Import(_file, true);
-            this.Foms.Add(newFed);
+            COmt newFom = FddImporter.Import(_file, true);
+            this.Foms.Add(newFom);
             return FddImporter.ValidationErrors;
         }
 
@@ -390,10 +390,10 @@ namespace SimGe.ObjectModel
         /// <param name="e">The e.</param>
         void runSaveThread(object sender, DoWorkEventArgs e)
         {
-            string _fullFedFileName = (string)e.Argument;
+            string _fullFomFileName = (string)e.Argument;
             // The path comes in as the RunWorkerAsync argument, so the handler holds no shared
             // state. An exception thrown here shows up as e.Error in saveTaskCompleted.
-            CDataContractSerializer.OmToXml(this, _fullFedFileName);
+            CDataContractSerializer.OmToXml(this, _fullFomFileName);
         }
 
         /// <summary>
@@ -434,7 +434,7 @@ namespace SimGe.ObjectModel
         /// <summary>
         /// Validates the FDD.
         /// </summary>
-        /// <param name="fom">The _val.</param>
+        /// <param name="fom">The fom.</param>
         /// <returns>
         /// returns a string containing FDD validation errors
         /// </returns>
@@ -531,9 +531,9 @@ namespace SimGe.ObjectModel
         /// or revert the FOM to the basic set regardless of it being integrated to the MIM or not
         /// </summary>
         /// <param name="fom">The fom.</param>
-        public void IntegrateMim(COmt fom, bool _val)
+        public void IntegrateMim(COmt fom, bool _integrate)
         {
-            if (_val)
+            if (_integrate)
             {
                 // Merge and separate act on the given FOM only. The IsMimIntegrated flag set below
                 // is shared by every FOM in the collection.
@@ -544,7 +544,7 @@ namespace SimGe.ObjectModel
                 fom.SeparateMom();
             }
             // Assigned after the FOM has changed, so MimSuppressed handlers see the new structure.
-            this.IsMimIntegrated = _val;
+            this.IsMimIntegrated = _integrate;
         }
 
         /// <summary>

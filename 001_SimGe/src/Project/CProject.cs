@@ -31,7 +31,7 @@ namespace SimGe.Project
         /// Shared by all CProject instances. It is saved into IdSeed on Save and restored from
         /// IdSeed in LoadOm, so ids keep increasing across sessions.
         /// </summary>
-        private static int OmId = 0;
+        private static int nextOmId = 0;
 
         /// <summary>
         /// Gets or sets the id seed.
@@ -81,18 +81,18 @@ namespace SimGe.Project
         {
             get
             {
-                return _FomName;
+                return _FomFileName;
             }
             set
             {
-                if (value != _FomName)
+                if (value != _FomFileName)
                 {
-                    _FomName = value;
+                    _FomFileName = value;
                     this.OnPropertyChanged("FomFileName");
                 }
             }
         }
-        string _FomName = null;
+        string _FomFileName = null;
 
         /// <summary>
         /// Gets or sets a value indicating whether is om exist.
@@ -108,18 +108,18 @@ namespace SimGe.Project
         {
             get
             {
-                return _FamName;
+                return _FamFileName;
             }
             set
             {
-                if (value != _FamName)
+                if (value != _FamFileName)
                 {
-                    _FamName = value;
+                    _FamFileName = value;
                     this.OnPropertyChanged("FamFileName");
                 }
             }
         }
-        string _FamName = null;
+        string _FamFileName = null;
 
         /// <summary>
         /// Gets or sets a value indicating whether is fam created.
@@ -275,7 +275,7 @@ namespace SimGe.Project
         {
             // Ids come from the static counter in the order FOMs are added, for example 0, 1, 2. A
             // removed id is never reused. LoadFam matches FomId and SomId against these ids.
-            e.Fom.OmId = OmId++;
+            e.Fom.OmId = nextOmId++;
             IsOmExist = true;
         }
 
@@ -323,7 +323,7 @@ namespace SimGe.Project
         public void Save()
         {
             // Save the id seed
-            IdSeed = OmId;
+            IdSeed = nextOmId;
             // Set the full file name
             string _projectFileFullName = Settings.ProjectHomeFolder + "\\" + Settings.ProjectName + Strings.Extension_Project;
             // Assign the file name to the FomFileName
@@ -347,17 +347,16 @@ namespace SimGe.Project
                     CDataContractSerializer.FamToXml(this.Fam, Settings.ProjectHomeFolder + "\\" + FamFileName);
                 }
 
-                // since the ACC specific info of the project is not within a FOM, the remaining of the project information must go into the <Project-ProjectName>.acc file
-                string _accString = CSerializer.ObjectToXml<CProject>(this);
-                // Both a missing and a read-only target are reported as
-                // UnauthorizedAccessException, which is shown to the user here. Other IO errors
-                // still reach the caller.
+                // The project information that is not within a FOM or the FAM goes into the <ProjectName>.sgp file
+                string projectXml = CSerializer.ObjectToXml<CProject>(this);
+                // A read-only target is reported as UnauthorizedAccessException, which is shown to
+                // the user here. Other IO errors, such as a missing folder, still reach the caller.
                 outFile = new FileStream(_projectFileFullName, FileMode.Create, FileAccess.Write, FileShare.None);
                 // The file is written as UTF-16, so it must be read back with a reader that
                 // detects or expects that encoding.
                 using (StreamWriter sw = new StreamWriter(outFile, Encoding.Unicode))
                 {
-                    sw.Write(_accString);
+                    sw.Write(projectXml);
                     sw.Flush();
                     sw.Close();
                 }
@@ -390,8 +389,8 @@ namespace SimGe.Project
         /// </summary>
         public void Close()
         {
-            // IsSaveRequired starts out true and is set to false only when a load fails. A new
-            // project is therefore saved on close.
+            // IsSaveRequired starts out true and is cleared when a load fails or a sample project
+            // is opened. A new project is therefore saved on close.
             if (IsSaveRequired)
                 Save();
         }
@@ -439,7 +438,7 @@ namespace SimGe.Project
                 _om.FomAdded += this.OnFomAdded;
                 _om.FomRemoved += this.OnFomRemoved;
                 //  if this were the first time we load the OM, then the change to the OmId seed has to be reflected
-                OmId = IdSeed;
+                nextOmId = IdSeed;
                 Om.LoadObjectModel();
                 IsOmExist = true;
                 return true;
