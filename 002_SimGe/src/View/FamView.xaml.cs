@@ -11,7 +11,7 @@ namespace SimGe.View
 		public FamView()
 		{
           this.InitializeComponent();
-          this.Loaded += new RoutedEventHandler(Window1_Loaded);
+          this.Loaded += new RoutedEventHandler(FamView_Loaded);
 		}
 
     /// <summary>
@@ -33,7 +33,7 @@ namespace SimGe.View
       }
     }
 
-    private void Window1_Loaded(object sender, RoutedEventArgs e)
+    private void FamView_Loaded(object sender, RoutedEventArgs e)
     {
     }
   }

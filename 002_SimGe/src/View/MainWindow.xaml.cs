@@ -24,13 +24,13 @@ namespace SimGe.View
             VM.Options.Save();
         }
 
-        private void OpenRecentProject(string p)
+        private void OpenRecentProject(string projectFile)
         {
             var VM = (ViewModel.CProjectManagerVM)DataContext;
             // A recent project opens only when no project is loaded; otherwise the click does
             // nothing.
             if(VM.ProjectRepository.IsEmpty())
-                VM.OpenProject.Execute(p);
+                VM.OpenProject.Execute(projectFile);
         }
     }
 }

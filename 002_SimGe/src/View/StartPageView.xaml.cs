@@ -28,7 +28,7 @@ namespace SimGe.View
             catch (Exception ex)
             {
                 // A launch failure is shown as a warning instead of escaping the handler.
-                MessageBoxResult dilogResult = MessageBox.Show(ex.Message, "SimGe Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                MessageBox.Show(ex.Message, "SimGe Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
     }

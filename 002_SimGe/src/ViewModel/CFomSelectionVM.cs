@@ -153,7 +153,7 @@ namespace SimGe.ViewModel
                     else if(IsFddChecked) {
                         resFdd = _prj.ExportFdd(Fom, dlg.FileName);
                         CValidationResultsVM vm = new CValidationResultsVM(resFdd);
-                        var res = new WpfUIWindowDialogService().ShowDialog("Validation Results", vm);
+                        new WpfUIWindowDialogService().ShowDialog("Validation Results", vm);
                     }
                     else if(IsFedChecked) {
                         _prj.ExportFed(Fom, dlg.FileName);

@@ -126,7 +126,7 @@ namespace SimGe.ViewModel
         {
             get
             {
-                return new ReadOnlyCollection<COmtRoutingSpace>((IList<COmtRoutingSpace>) RoutingSpaces);
+                return new ReadOnlyCollection<COmtRoutingSpace>(RoutingSpaces);
             }
         }
 
@@ -134,7 +134,7 @@ namespace SimGe.ViewModel
         {
             get
             {
-                return new ReadOnlyCollection<COmtTransportation>((IList<COmtTransportation>) Transportations);
+                return new ReadOnlyCollection<COmtTransportation>(Transportations);
             }
         }
 
@@ -181,7 +181,7 @@ namespace SimGe.ViewModel
         {
             get
             {
-                return new ReadOnlyCollection<COmtEnumeratedDataType>((IList<COmtEnumeratedDataType>) EnumeratedDataTypes);
+                return new ReadOnlyCollection<COmtEnumeratedDataType>(EnumeratedDataTypes);
             }
         }
 
@@ -189,7 +189,7 @@ namespace SimGe.ViewModel
         {
             get
             {
-                return new ReadOnlyCollection<COmtIC>((IList<COmtIC>) InteractionClasses);
+                return new ReadOnlyCollection<COmtIC>(InteractionClasses);
             }
         }
 
@@ -197,7 +197,7 @@ namespace SimGe.ViewModel
         {
             get
             {
-                return new ReadOnlyCollection<COmtOC>((IList<COmtOC>) ObjectClasses);
+                return new ReadOnlyCollection<COmtOC>(ObjectClasses);
             }
         }
 
@@ -205,7 +205,7 @@ namespace SimGe.ViewModel
         {
             get
             {
-                return new ReadOnlyCollection<COmtBasicDataRepresentation>((IList<COmtBasicDataRepresentation>) DataRepresentations);
+                return new ReadOnlyCollection<COmtBasicDataRepresentation>(DataRepresentations);
             }
         } 
 
@@ -898,7 +898,7 @@ namespace SimGe.ViewModel
             OmtNodeTypes nodeType = (OmtNodeTypes)Enum.Parse(typeof(OmtNodeTypes), (string)parameter, true);
             CNewOmtItemVM omtItemVM = new CNewOmtItemVM(nodeType, this);
             IUIWindowDialogService windowService = new WpfUIWindowDialogService();
-            bool? result = windowService.ShowDialog(omtItemVM.Title, omtItemVM);
+            windowService.ShowDialog(omtItemVM.Title, omtItemVM);
         }
 
         private bool canAddNewOmtItem
@@ -974,7 +974,7 @@ namespace SimGe.ViewModel
                 {
                     string    results  = _project.ExportFdd(Fom, exportDlg.FileName);
                     CValidationResultsVM viewModel = new CValidationResultsVM(results);
-                    bool?        resut     = new WpfUIWindowDialogService().ShowDialog("Validation Results", viewModel);
+                    new WpfUIWindowDialogService().ShowDialog("Validation Results", viewModel);
                     // Switching to the FDD tab regenerates the FDD text, but only if that tab was
                     // not already selected.
                     OmeTabIndex = (int) OMEditorTabs.FDD_TAB;
@@ -1052,7 +1052,7 @@ namespace SimGe.ViewModel
             string result = _project.ValidateFdd(Fom);
             CValidationResultsVM viewModel = new CValidationResultsVM(result);
             IUIWindowDialogService dialogService = new WpfUIWindowDialogService();
-            bool? resut = dialogService.ShowDialog("Validation Results", viewModel);
+            dialogService.ShowDialog("Validation Results", viewModel);
         }
 
         /// <summary>
@@ -1387,8 +1387,8 @@ namespace SimGe.ViewModel
 
         /// <summary>
         /// This handler is attached only to RoutingSpaces. An added item is appended under the
-        /// child named "Spaces" only when its node type is SPACE. Any removed item detaches itself
-        /// from wherever it sits in the tree.
+        /// child named "Spaces" only when its node type is ROUTINGSPACE. Any removed item detaches
+        /// itself from wherever it sits in the tree.
         /// </summary>
         private void OnCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
@@ -1400,7 +1400,7 @@ namespace SimGe.ViewModel
                     // InvalidCastException.
                     COmtElement elm = (COmtElement) newItem;
                     if (elm.NodeType == OmtNodeTypes.ROUTINGSPACE)
-                        ((COmtElement) Fom.GetChildByName("Spaces")).AppendChild(elm);
+                        Fom.GetChildByName("Spaces").AppendChild(elm);
                 }
             }
 
@@ -1438,8 +1438,8 @@ namespace SimGe.ViewModel
                 {
                     // Removal goes through RemoveSelf, so the class is detached from its actual
                     // parent, whichever it is.
-                    COmtClass attrElm = (COmtClass) oldItem;
-                    attrElm.RemoveSelf();
+                    COmtClass classElm = (COmtClass) oldItem;
+                    classElm.RemoveSelf();
                 }
             }
         }
@@ -1867,33 +1867,33 @@ namespace SimGe.ViewModel
             followCollections(true);
         }
 
-        private void addItemToCollection(COmtElement _element)
+        private void addItemToCollection(COmtElement element)
         {
-            switch(_element.NodeType)
+            switch(element.NodeType)
             {
                 case OmtNodeTypes.objectClass:
-                    _ObjectClasses.Add((COmtOC) _element);
+                    _ObjectClasses.Add((COmtOC) element);
                     break;
                 case OmtNodeTypes.interactionClass:
-                    _InteractionClasses.Add((COmtIC) _element);
+                    _InteractionClasses.Add((COmtIC) element);
                     break;
                 case OmtNodeTypes.attribute:
-                    _Attributes.Add((COmtAttribute) _element);
+                    _Attributes.Add((COmtAttribute) element);
                     break;
                 case OmtNodeTypes.parameter:
-                    _Parameters.Add((COmtParameter) _element);
+                    _Parameters.Add((COmtParameter) element);
                     break;
             }
         }
 
         /// <summary>
-        /// Attaches the tree write-through handlers when yes is true, and detaches them when it is
-        /// false. Calls must alternate. Attaching twice would run each handler twice per change,
+        /// Attaches the tree write-through handlers when attach is true, and detaches them when it
+        /// is false. Calls must alternate. Attaching twice would run each handler twice per change,
         /// and the element would be appended twice.
         /// </summary>
-        private void followCollections(bool yes)
+        private void followCollections(bool attach)
         {
-            if (yes)
+            if (attach)
             {
                 Dimensions.CollectionChanged                += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(OnDimensionsCollectionChanged);
                 Services.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(OnServicesCollectionChanged);

@@ -196,26 +196,26 @@ namespace SimGe.ViewModel
 
         #endregion
 
-        #region OmtFixedArray
+        #region OmtFixedRecord
 
-        private COmtFixedRecDataType _FixedArray;
+        private COmtFixedRecDataType _FixedRecord;
 
-        public COmtFixedRecDataType FixedArray
+        public COmtFixedRecDataType FixedRecord
         {
-            get { return _FixedArray; }
-            set { _FixedArray = value; }
+            get { return _FixedRecord; }
+            set { _FixedRecord = value; }
         }
 
         #endregion
 
-        #region OmtVariantArray
+        #region OmtVariantRecord
 
-        private COmtVariantRecDataType _VariantArray;
+        private COmtVariantRecDataType _VariantRecord;
 
-        public COmtVariantRecDataType VariantArray
+        public COmtVariantRecDataType VariantRecord
         {
-            get { return _VariantArray; }
-            set { _VariantArray = value; }
+            get { return _VariantRecord; }
+            set { _VariantRecord = value; }
         }
 
         #endregion
@@ -280,8 +280,8 @@ namespace SimGe.ViewModel
             IsVisible_Simple = false;
             IsVisible_Enumerated = false;
             IsVisible_Array = false;
-            IsVisible_FixedArray = false;
-            IsVisible_VariantArray = false;
+            IsVisible_FixedRecord = false;
+            IsVisible_VariantRecord = false;
             
             Om = fomVM.Om;
             FomVM = fomVM;
@@ -383,16 +383,16 @@ namespace SimGe.ViewModel
                     this._CreateItem = new CRelayCommand(param => this.createNewArray(), param => String.IsNullOrEmpty(this.Array.Error));
                     break;
                 case OmtNodeTypes.FixedRecord:
-                    IsVisible_FixedArray = true;
-                    FixedArray = new COmtFixedRecDataType();
-                    FixedArray.ProspectiveParent = FomVM.Fom.FixedRecordDataTypesNode;
-                    this._CreateItem = new CRelayCommand(param => this.createNewFixedArray(), param => String.IsNullOrEmpty(this.FixedArray.Error));
+                    IsVisible_FixedRecord = true;
+                    FixedRecord = new COmtFixedRecDataType();
+                    FixedRecord.ProspectiveParent = FomVM.Fom.FixedRecordDataTypesNode;
+                    this._CreateItem = new CRelayCommand(param => this.createNewFixedRecord(), param => String.IsNullOrEmpty(this.FixedRecord.Error));
                     break;
                 case OmtNodeTypes.VariantRecord:
-                    IsVisible_VariantArray = true;
-                    VariantArray = new COmtVariantRecDataType();
-                    VariantArray.ProspectiveParent = FomVM.Fom.VariantRecordDataTypesNode;
-                    this._CreateItem = new CRelayCommand(param => this.createNewVariantArray(), param => String.IsNullOrEmpty(this.VariantArray.Error));
+                    IsVisible_VariantRecord = true;
+                    VariantRecord = new COmtVariantRecDataType();
+                    VariantRecord.ProspectiveParent = FomVM.Fom.VariantRecordDataTypesNode;
+                    this._CreateItem = new CRelayCommand(param => this.createNewVariantRecord(), param => String.IsNullOrEmpty(this.VariantRecord.Error));
                     break;
                 // _CreateItem stays null here, so CreateItem returns null for an unsupported kind.
                 default:
@@ -433,9 +433,9 @@ namespace SimGe.ViewModel
 
         public bool IsVisible_Array { get; set; }
 
-        public bool IsVisible_FixedArray { get; set; }
+        public bool IsVisible_FixedRecord { get; set; }
 
-        public bool IsVisible_VariantArray { get; set; }
+        public bool IsVisible_VariantRecord { get; set; }
 
         #endregion
 
@@ -554,18 +554,18 @@ namespace SimGe.ViewModel
                 this.RequestCloseDialog(this, new RequestCloseEventArgs(true));
         }
 
-        private void createNewFixedArray()
+        private void createNewFixedRecord()
         {
-            this.FomVM.FixedRecordDataTypes.Add(FixedArray);
-            FixedArray.ProspectiveParent = null;
+            this.FomVM.FixedRecordDataTypes.Add(FixedRecord);
+            FixedRecord.ProspectiveParent = null;
             if (this.RequestCloseDialog != null)
                 this.RequestCloseDialog(this, new RequestCloseEventArgs(true));
         }
 
-        private void createNewVariantArray()
+        private void createNewVariantRecord()
         {
-            this.FomVM.VariantRecordDataTypes.Add(VariantArray);
-            VariantArray.ProspectiveParent = null;
+            this.FomVM.VariantRecordDataTypes.Add(VariantRecord);
+            VariantRecord.ProspectiveParent = null;
             if (this.RequestCloseDialog != null)
                 this.RequestCloseDialog(this, new RequestCloseEventArgs(true));
         }

@@ -89,9 +89,7 @@ namespace SimGe.ViewModel
             dialog.SelectedPath = ProjectRootFolder;
             dialog.Description = "Select the directory that you want to the project and its related folders.";
 
-            DialogResult result = dialog.ShowDialog();
-
-            if (result == System.Windows.Forms.DialogResult.OK)
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 ProjectRootFolder = dialog.SelectedPath;
             }
@@ -147,7 +145,7 @@ namespace SimGe.ViewModel
                 {
                     // A name or folder that cannot be made is reported, and the screen stays open
                     // with the user's input.
-                    MessageBoxResult resultDir = System.Windows.MessageBox.Show(ex.Message, "SimGe Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    System.Windows.MessageBox.Show(ex.Message, "SimGe Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                     return;
                 }
 

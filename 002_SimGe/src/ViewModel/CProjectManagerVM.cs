@@ -160,24 +160,24 @@ namespace SimGe.ViewModel
             if (projectFile == null) return;
             if (this.loadProject(projectFile.ToString()))
             {
-                bool rt = true;
+                bool loaded = true;
 
                 if (this._project.IsOmExist)
                 {
-                    if (omFile == null) rt = this.loadOm(_project.Settings.FomFolder + "\\" + _project.FomFileName);
-                    else rt = this.loadOm(omFile.ToString() + "\\" + _project.FomFileName);
+                    if (omFile == null) loaded = this.loadOm(_project.Settings.FomFolder + "\\" + _project.FomFileName);
+                    else loaded = this.loadOm(omFile.ToString() + "\\" + _project.FomFileName);
                 } 
                 if (this._project.IsFamCreated)
                 {
-                    // The FAM is loaded only if the OM step succeeded. rt && short-circuits, so
+                    // The FAM is loaded only if the OM step succeeded. loaded && short-circuits, so
                     // after a failed OM load loadFam is not called at all.
-                    if (famFile == null) rt = rt && this.loadFam(_project.Settings.ProjectHomeFolder + "\\" + _project.FamFileName);
-                    else rt = rt && this.loadFam(famFile.ToString() + "\\" + _project.FamFileName);
+                    if (famFile == null) loaded = loaded && this.loadFam(_project.Settings.ProjectHomeFolder + "\\" + _project.FamFileName);
+                    else loaded = loaded && this.loadFam(famFile.ToString() + "\\" + _project.FamFileName);
                 }
                 // The recent-files entry is rebuilt from the loaded settings, not taken from
                 // projectFile. The two can differ if the file's stored home folder or name does
                 // not match where it was opened from.
-                if(rt)  Options.Mru.InsertFile(_project.Settings.ProjectHomeFolder + "\\" + _project.Settings.ProjectName + Properties.Strings.Extension_Project);
+                if(loaded)  Options.Mru.InsertFile(_project.Settings.ProjectHomeFolder + "\\" + _project.Settings.ProjectName + Properties.Strings.Extension_Project);
                 else Options.Mru.RemoveFile(_project.Settings.ProjectHomeFolder + "\\" + _project.Settings.ProjectName + Properties.Strings.Extension_Project);
             }
             else Options.Mru.RemoveFile(projectFile.ToString());
@@ -250,11 +250,9 @@ namespace SimGe.ViewModel
             dlg.RestoreDirectory = true;
             dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Properties.Strings.DefaultPath_Project;
 
-            Nullable<bool> result = dlg.ShowDialog();
-            if (result == true)
+            if (dlg.ShowDialog() == true)
             {
-                string filename = dlg.FileName;
-                openProject(filename);
+                openProject(dlg.FileName);
             }
 
         }
@@ -516,11 +514,9 @@ namespace SimGe.ViewModel
             dlg.RestoreDirectory = true;
             dlg.InitialDirectory = _project.Settings.FomFolder;
 
-            Nullable<bool> result = dlg.ShowDialog();
-            if (result == true)
+            if (dlg.ShowDialog() == true)
             {
-                string filename = dlg.FileName;
-                loadOm(filename);
+                loadOm(dlg.FileName);
             }
         }
 
@@ -581,11 +577,9 @@ namespace SimGe.ViewModel
             dlg.RestoreDirectory = true;
             dlg.InitialDirectory = _project.Settings.FomFolder;
 
-            Nullable<bool> result = dlg.ShowDialog();
-            if (result == true)
+            if (dlg.ShowDialog() == true)
             {
-                string filename = dlg.FileName;
-                _project.ImportFed(filename);
+                _project.ImportFed(dlg.FileName);
             }
         }
 
@@ -618,8 +612,7 @@ namespace SimGe.ViewModel
             dlg.RestoreDirectory = true;
             dlg.InitialDirectory = _project.Settings.ProjectHomeFolder;
 
-            Nullable<bool> result = dlg.ShowDialog();
-            if (result == true)
+            if (dlg.ShowDialog() == true)
             {
                 // ImportFdd returns a message text, which is always shown in the validation
                 // dialog, whatever the outcome.
@@ -627,7 +620,7 @@ namespace SimGe.ViewModel
                 CValidationResultsVM validationResultsVM = new CValidationResultsVM(msg);
 
                 IUIWindowDialogService wdService = new WpfUIWindowDialogService();
-                Nullable<bool> results = wdService.ShowDialog("Validation Results", validationResultsVM);
+                wdService.ShowDialog("Validation Results", validationResultsVM);
             }
 
         }
@@ -656,7 +649,7 @@ namespace SimGe.ViewModel
         {
             CFomSelectionVM fomSelectVM = new CFomSelectionVM(_project);
             IUIWindowDialogService wdService = new WpfUIWindowDialogService();
-            Nullable<bool> results = wdService.ShowDialog("Select FOM/SOM to Export", fomSelectVM);           
+            wdService.ShowDialog("Select FOM/SOM to Export", fomSelectVM);           
         }
 
         private bool canExportFdd
@@ -699,9 +692,7 @@ namespace SimGe.ViewModel
                     // The output path is set on the shared settings before each GenerateCode call,
                     // so it must be set per federate inside the loop.
                     _project.Settings.CodeGenSettings.Path = _project.Settings.SourceCodeFolder + "\\" + dateTimeStamp + "\\" + fed.Name;
-                    bool rt = this._project.GenerateCode(fed);
-
-                    if (rt)
+                    if (this._project.GenerateCode(fed))
                     {
                         // _project.CodeGen is wrapped right after each successful generation, so
                         // each viewer holds the output of its own federate. Federates that fail
@@ -936,7 +927,7 @@ namespace SimGe.ViewModel
         private void showAboutBox()
         {
             IUIWindowDialogService wdService = new WpfUIWindowDialogService();
-            Nullable<bool> results = wdService.ShowDialog(aboutBoxVM.Title, aboutBoxVM);
+            wdService.ShowDialog(aboutBoxVM.Title, aboutBoxVM);
         }
 
         #endregion
@@ -1219,7 +1210,7 @@ namespace SimGe.ViewModel
             {
                 // A missing project file shows a warning and returns false. openProject then drops
                 // that path from the recent-files list.
-                MessageBoxResult result = MessageBox.Show("Project file (" + project + ") is not found . Please repair the installation of SimGe.",
+                MessageBox.Show("Project file (" + project + ") is not found . Please repair the installation of SimGe.",
                        "SimGe Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                 return false;
             }

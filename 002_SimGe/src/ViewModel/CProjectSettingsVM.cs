@@ -130,8 +130,7 @@ namespace SimGe.ViewModel
             // left unchanged.
             dlg.SelectedPath = Settings.SourceCodeFolder;
             dlg.Description = "Select the directory that you want to use as the location for generated code files.";
-            DialogResult result = dlg.ShowDialog();
-            if(result == DialogResult.OK)
+            if(dlg.ShowDialog() == DialogResult.OK)
             {
                 Settings.SourceCodeFolder = dlg.SelectedPath;
             }
@@ -159,8 +158,7 @@ namespace SimGe.ViewModel
 
         public string Error
         {
-            // The cast throws InvalidCastException unless the settings object implements
-            // IDataErrorInfo.
+            // ProjectSettings implements IDataErrorInfo, so the cast always succeeds.
             get { return ((IDataErrorInfo)Settings).Error; }
         }
 

@@ -18,13 +18,13 @@ namespace SimGe.View.Dialogs
       IDialogResultVMHelper idvm = e.NewValue as IDialogResultVMHelper;
       // Content that cannot request closing leaves the window open.
       if (idvm == null) return;
-      idvm.RequestCloseDialog += new System.EventHandler<RequestCloseEventArgs>(DialogResultTrueEvent);
+      idvm.RequestCloseDialog += new System.EventHandler<RequestCloseEventArgs>(OnRequestCloseDialog);
     }
 
     /// <summary>
     /// Closes on every request with the result the view model gives, which ShowDialog returns.
     /// </summary>
-    private void DialogResultTrueEvent(object sender, RequestCloseEventArgs e)
+    private void OnRequestCloseDialog(object sender, RequestCloseEventArgs e)
     {
       DialogResult = e.DialogResult;
     }
