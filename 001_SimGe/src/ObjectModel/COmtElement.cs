@@ -278,14 +278,14 @@ namespace SimGe.ObjectModel
                 SelectedItemChanged(sender, new EventArgs());
         }
 		
-		private CRelayCommand _ExploreAllCmd;
+		private CRelayCommand _ExpandCmd;
 		public ICommand Expand 
         { 
             get 
             { 
-                if (_ExploreAllCmd == null) 
+                if (_ExpandCmd == null) 
                 {
-					_ExploreAllCmd = new CRelayCommand(delegate(object param) 
+					_ExpandCmd = new CRelayCommand(delegate(object param) 
                                                         {
                                                             // Expands the whole subtree. Through the IsExpanded
                                                             // setter, the ancestors of this node are opened too.
@@ -296,7 +296,7 @@ namespace SimGe.ObjectModel
                                                             return true; 
                                                         });
 				}
-			return _ExploreAllCmd; 
+			return _ExpandCmd; 
 			}
 		}
 		private void expand(COmtElement _element)
