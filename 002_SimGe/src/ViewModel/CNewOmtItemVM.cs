@@ -439,7 +439,7 @@ namespace SimGe.ViewModel
 
         #endregion
 
-        #region Create New TMO Instance
+        #region Create New OMT Instance
 
         /// <summary>
         /// Same pattern for every kind: add to the FOM view model, clear ProspectiveParent, then
