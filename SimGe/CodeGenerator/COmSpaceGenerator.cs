@@ -8,7 +8,6 @@ namespace SimGe.CodeGenerator
     {
         private string className;
         private string summary;
-        private string superClass;
         private string fileName;
 
         public COmSpaceGenerator(CodeGeneratorSettings settings)

@@ -140,7 +140,6 @@ namespace SimGe.ViewModel
                 if(dlg.FileName != "") {
 
                     string resFdd;
-                    string resFed;
                     // The typed extension is replaced, so picking "C:\om\Alpha.xml" writes both
                     // "C:\om\Alpha.xml" and "C:\om\Alpha.fed" into the same folder.
                     if(IsFddChecked && IsFedChecked) {
